@@ -19,6 +19,14 @@ public class LandmineTrigger : MonoBehaviour
 
     }
 
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.layer == LayerMask.NameToLayer("Player"))
+        {
+            Explode();
+        }
+    }
+
     public void Explode()
     {
         // Guard so repeated triggers spawn one effect and fail the level once.

@@ -185,6 +185,7 @@ public class LevelPanel : MonoBehaviour {
 ///进入关卡管理
 public class LevelSelect : MonoBehaviour {
      public LevelPanel levelPanel;
+    public PageSelect pageSelect;
 
     private int pageCount = 2;  
 
@@ -211,6 +212,7 @@ public class LevelSelect : MonoBehaviour {
         LevelData[] levelDatas = GameSave.GetInstance()._levelInfo.levelDatas;
         
         levelPanel.Init(this,pageCount,levelDatas);
+        pageSelect.Init(this,pageCount);
     }
     
     public void RefreshUI()

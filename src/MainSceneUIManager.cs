@@ -6,7 +6,7 @@ public class MainSceneUIManager : MonoBehaviour
     void Start () {
        
         // Reading instance creates the persistent MusicControl if none exists. The call does
-        // nothing when sound is off.
+        // nothing when music is off.
         MusicControl.instance.PlayMusic(MusicEnum.Menu);
     }
 

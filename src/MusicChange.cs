@@ -14,6 +14,8 @@ public class MusicChange : MonoBehaviour {
 	}
 	public void OnChange(bool b)
 	{
+		GameSave.GetInstance()._gameInfo._isMusicOpen = b;
+		GameSave.GetInstance().SaveGameInfo();
 		// Every label is greyed whatever b is. MusicChangeButton.OnClick whitens the one that was
 		// pressed.
 		if (b)

@@ -44,7 +44,7 @@ public class MusicControl : MonoBehaviour {
 
     public void updateMusic(MusicEnum audioEnum)
     {
-        if(GameSave.GetInstance().ReadSoundOpen())
+        if(GameSave.GetInstance().ReadMusicOpen())
         {
             PlayMusic(audioEnum);
         }
@@ -57,8 +57,8 @@ public class MusicControl : MonoBehaviour {
     public void PlayMusic(MusicEnum audioenum)
     {
         // The marker is cleared while muted, so the same track is not skipped as already playing
-        // once sound returns.
-        if (!GameSave.GetInstance().ReadSoundOpen())
+        // once music returns.
+        if (!GameSave.GetInstance().ReadMusicOpen())
         {//静音不能播放
             _AudioEnum = MusicEnum.Length;
             return;
@@ -87,8 +87,8 @@ public class MusicControl : MonoBehaviour {
     }
     public void ResumeMusic()
     {
-        // Resume happens only if sound is on and a track was chosen earlier.
-        if (!GameSave.GetInstance().ReadSoundOpen() || _AudioEnum == MusicEnum.Length)
+        // Resume happens only if music is on and a track was chosen earlier.
+        if (!GameSave.GetInstance().ReadMusicOpen() || _AudioEnum == MusicEnum.Length)
         {//静音下不能播放，背景音乐完全关闭的时候
             _AudioEnum = MusicEnum.Length;
             return;

@@ -1,0 +1,114 @@
+// Stand-in for the engine's UnityEvent and UnityAction (UnityEngine.Events): runtime listeners plus the listeners the inspector saves.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    // A listener as the inspector saves it: target object, method name and an optional bool argument.
+    [Serializable]
+    public class PersistentCall
+    {
+        [SerializeField] private Object m_Target;
+        [SerializeField] private string m_MethodName;
+        [SerializeField] private bool m_HasArgument;
+        [SerializeField] private bool m_BoolArgument;
+
+        public PersistentCall()
+        {
+        }
+
+        public PersistentCall(Object target, string methodName, bool hasArgument, bool boolArgument)
+        {
+            m_Target = target;
+            m_MethodName = methodName;
+            m_HasArgument = hasArgument;
+            m_BoolArgument = boolArgument;
+        }
+
+        // A destroyed target is skipped, as the engine does.
+        public void Invoke()
+        {
+            if (m_Target == null || string.IsNullOrEmpty(m_MethodName))
+                return;
+            Type[] types = m_HasArgument ? new Type[] { typeof(bool) } : Type.EmptyTypes;
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            for (Type t = m_Target.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(m_MethodName, flags | BindingFlags.DeclaredOnly, null, types, null);
+                if (m != null)
+                {
+                    try
+                    {
+                        m.Invoke(m_Target, m_HasArgument ? new object[] { m_BoolArgument } : null);
+                    }
+                    catch (TargetInvocationException e)
+                    {
+                        ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                    }
+                    return;
+                }
+            }
+            Debug.LogError("UnityEvent: no method " + m_MethodName + " on " + m_Target.name);
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent
+    {
+        [SerializeField] private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+        [NonSerialized] private List<UnityAction> m_Calls = new List<UnityAction>();
+
+        private List<UnityAction> Calls
+        {
+            get
+            {
+                if (m_Calls == null)
+                    m_Calls = new List<UnityAction>();
+                return m_Calls;
+            }
+        }
+
+        public void AddListener(UnityAction call)
+        {
+            Calls.Add(call);
+        }
+
+        public void RemoveListener(UnityAction call)
+        {
+            Calls.Remove(call);
+        }
+
+        // Removes the listeners added by scripts only; the inspector's stay.
+        public void RemoveAllListeners()
+        {
+            Calls.Clear();
+        }
+
+        // Stand-in only: a listener as the inspector sets it (copied by Instantiate, kept by RemoveAllListeners).
+        public void AddPersistentListener(Object target, string method)
+        {
+            m_PersistentCalls.Add(new PersistentCall(target, method, false, false));
+        }
+
+        // Stand-in only: an inspector listener with a bool argument.
+        public void AddPersistentListener(Object target, string method, bool argument)
+        {
+            m_PersistentCalls.Add(new PersistentCall(target, method, true, argument));
+        }
+
+        // The inspector's listeners first, then the ones scripts added.
+        public void Invoke()
+        {
+            PersistentCall[] persistent = m_PersistentCalls == null ? new PersistentCall[0] : m_PersistentCalls.ToArray();
+            for (int i = 0; i < persistent.Length; i++)
+                persistent[i].Invoke();
+            UnityAction[] calls = Calls.ToArray();
+            for (int i = 0; i < calls.Length; i++)
+                calls[i]();
+        }
+    }
+}

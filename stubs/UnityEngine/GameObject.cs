@@ -1,0 +1,320 @@
+// Stand-in for the engine's GameObject (UnityEngine): components, active state, layer, Find and SendMessage.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public enum SendMessageOptions
+    {
+        RequireReceiver = 0,
+        DontRequireReceiver = 1
+    }
+
+    public sealed class GameObject : Object
+    {
+        internal List<Component> m_Components = new List<Component>();
+        internal bool m_ActiveSelf = true;
+        internal int m_Layer;
+        internal bool m_DontDestroy;
+        internal bool m_IsPrefab;
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name) : this(name, typeof(Transform), true)
+        {
+        }
+
+        public GameObject(string name, params Type[] components) : this(name, typeof(Transform), true)
+        {
+            for (int i = 0; i < components.Length; i++)
+                AddComponent(components[i]);
+        }
+
+        // A new object with its transform; a root of the scene unless Instantiate places it itself.
+        internal GameObject(string name, Type transformType, bool register)
+        {
+            this.name = name;
+            Transform t = (Transform)Copier.CreateInstance(transformType);
+            t.m_GameObject = this;
+            m_Components.Add(t);
+            if (register)
+                Engine.Link(t, null);
+        }
+
+        public GameObject gameObject
+        {
+            get { return this; }
+        }
+
+        public Transform transform
+        {
+            get { return (Transform)m_Components[0]; }
+        }
+
+        public int layer
+        {
+            get { return m_Layer; }
+            set { m_Layer = value; }
+        }
+
+        public bool activeSelf
+        {
+            get { return m_ActiveSelf; }
+        }
+
+        // Active itself and all its parents (a prefab never is).
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (m_Destroyed)
+                    return false;
+                for (Transform t = transform; !ReferenceEquals(t, null); t = t.m_Parent)
+                {
+                    GameObject go = t.m_GameObject;
+                    if (!go.m_ActiveSelf)
+                        return false;
+                    if (ReferenceEquals(t.m_Parent, null) && go.m_IsPrefab)
+                        return false;
+                }
+                return true;
+            }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (m_ActiveSelf == value)
+                return;
+            bool was = activeInHierarchy;
+            m_ActiveSelf = value;
+            bool now = activeInHierarchy;
+            if (was != now)
+                Engine.HierarchyActiveChanged(this, now);
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type componentType)
+        {
+            if (componentType == typeof(Transform))
+                return transform;
+            if (componentType == typeof(RectTransform))
+                return ToRectTransform();
+            if (!typeof(Component).IsAssignableFrom(componentType) || componentType.IsAbstract)
+            {
+                Debug.LogError("AddComponent asking for invalid type " + componentType);
+                return null;
+            }
+            Component c = (Component)Copier.CreateInstance(componentType);
+            c.m_GameObject = this;
+            m_Components.Add(c);
+            Engine.Register(c);
+            if (activeInHierarchy)
+                Engine.ActivateComponent(c);
+            return c;
+        }
+
+        // As the engine does for UI objects: the plain Transform is replaced by a RectTransform.
+        private RectTransform ToRectTransform()
+        {
+            Transform old = transform;
+            RectTransform rt = old as RectTransform;
+            if (rt != null)
+                return rt;
+            rt = new RectTransform();
+            rt.m_GameObject = this;
+            rt.m_LocalPosition = old.m_LocalPosition;
+            rt.m_LocalRotation = old.m_LocalRotation;
+            rt.m_LocalScale = old.m_LocalScale;
+            rt.m_Parent = old.m_Parent;
+            rt.m_Children = old.m_Children;
+            for (int i = 0; i < rt.m_Children.Count; i++)
+                rt.m_Children[i].m_Parent = rt;
+            if (!ReferenceEquals(old.m_Parent, null))
+            {
+                List<Transform> siblings = old.m_Parent.m_Children;
+                siblings[siblings.IndexOf(old)] = rt;
+            }
+            m_Components[0] = rt;
+            old.m_Children = new List<Transform>();
+            old.m_Destroyed = true;
+            return rt;
+        }
+
+        public T GetComponent<T>()
+        {
+            for (int i = 0; i < m_Components.Count; i++)
+            {
+                if (m_Components[i] is T)
+                    return (T)(object)m_Components[i];
+            }
+            return default(T);
+        }
+
+        public Component GetComponent(Type type)
+        {
+            for (int i = 0; i < m_Components.Count; i++)
+            {
+                if (type.IsInstanceOfType(m_Components[i]))
+                    return m_Components[i];
+            }
+            return null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            for (int i = 0; i < m_Components.Count; i++)
+            {
+                if (m_Components[i] is T)
+                    found.Add((T)(object)m_Components[i]);
+            }
+            return found.ToArray();
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            List<Component> found = new List<Component>();
+            for (int i = 0; i < m_Components.Count; i++)
+            {
+                if (type.IsInstanceOfType(m_Components[i]))
+                    found.Add(m_Components[i]);
+            }
+            return found.ToArray();
+        }
+
+        // This object first, then its children depth first; active objects only unless asked.
+        public T GetComponentInChildren<T>()
+        {
+            return GetComponentInChildren<T>(false);
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            T[] all = GetComponentsInChildren<T>(includeInactive);
+            return all.Length > 0 ? all[0] : default(T);
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return GetComponentsInChildren<T>(false);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            List<T> found = new List<T>();
+            if (includeInactive || activeInHierarchy)
+                Collect<T>(this, includeInactive, found);
+            return found.ToArray();
+        }
+
+        private static void Collect<T>(GameObject go, bool includeInactive, List<T> found)
+        {
+            for (int i = 0; i < go.m_Components.Count; i++)
+            {
+                if (go.m_Components[i] is T)
+                    found.Add((T)(object)go.m_Components[i]);
+            }
+            List<Transform> children = go.transform.m_Children;
+            for (int i = 0; i < children.Count; i++)
+            {
+                GameObject child = children[i].m_GameObject;
+                if (includeInactive || child.m_ActiveSelf)
+                    Collect<T>(child, includeInactive, found);
+            }
+        }
+
+        public void SendMessage(string methodName)
+        {
+            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, object value)
+        {
+            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            SendMessage(methodName, null, options);
+        }
+
+        // Calls the method (private ones too) on every script of this object; not on inactive objects.
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            if (!activeInHierarchy)
+                return;
+            bool received = Engine.SendMessageTo(this, methodName, value);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        // "A/B/C" is a path from a root (or, failing that, from any object); a plain name matches any object.
+        // Active objects only.
+        public static GameObject Find(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+                return null;
+            bool rooted = name.StartsWith("/");
+            string[] parts = (rooted ? name.Substring(1) : name).Split('/');
+            GameObject[] roots = Engine.Roots();
+            if (parts.Length > 1 || rooted)
+            {
+                for (int i = 0; i < roots.Length; i++)
+                {
+                    GameObject found = FindPath(roots[i], parts, 0);
+                    if (found != null)
+                        return found;
+                }
+                if (rooted)
+                    return null;
+            }
+            for (int i = 0; i < roots.Length; i++)
+            {
+                GameObject found = FindAnywhere(roots[i], parts);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static GameObject FindPath(GameObject go, string[] parts, int index)
+        {
+            if (!go.m_ActiveSelf || go.name != parts[index])
+                return null;
+            if (index == parts.Length - 1)
+                return go;
+            List<Transform> children = go.transform.m_Children;
+            for (int i = 0; i < children.Count; i++)
+            {
+                GameObject found = FindPath(children[i].m_GameObject, parts, index + 1);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static GameObject FindAnywhere(GameObject go, string[] parts)
+        {
+            if (!go.m_ActiveSelf)
+                return null;
+            GameObject found = FindPath(go, parts, 0);
+            if (found != null)
+                return found;
+            List<Transform> children = go.transform.m_Children;
+            for (int i = 0; i < children.Count; i++)
+            {
+                found = FindAnywhere(children[i].m_GameObject, parts);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,267 @@
+// Stand-in for the engine's Renderer, MeshRenderer, Material, Texture and Texture2D (UnityEngine), so the scripts run without the engine.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+
+namespace UnityEngine
+{
+    public class Material : Object
+    {
+        // Texture offsets and scales by property name. The arrays are never changed in place
+        // (a change makes new arrays), so a copy of the material never shares them with its source.
+        [SerializeField] private string[] m_TexNames = new string[0];
+        [SerializeField] private Vector2[] m_TexOffsets = new Vector2[0];
+        [SerializeField] private Vector2[] m_TexScales = new Vector2[0];
+        [SerializeField] private Color m_Color = new Color(1f, 1f, 1f, 1f);
+
+        // Stand-in only: a plain material for the host's scene builders (the engine needs a Shader).
+        public Material()
+        {
+        }
+
+        public Material(Material source)
+        {
+            if (source == null)
+                return;
+            name = source.name;
+            m_TexNames = source.m_TexNames;
+            m_TexOffsets = source.m_TexOffsets;
+            m_TexScales = source.m_TexScales;
+            m_Color = source.m_Color;
+        }
+
+        public Color color
+        {
+            get { return m_Color; }
+            set { m_Color = value; }
+        }
+
+        public Vector2 mainTextureOffset
+        {
+            get { return GetTextureOffset("_MainTex"); }
+            set { SetTextureOffset("_MainTex", value); }
+        }
+
+        public Vector2 mainTextureScale
+        {
+            get { return GetTextureScale("_MainTex"); }
+            set { SetTextureScale("_MainTex", value); }
+        }
+
+        public Vector2 GetTextureOffset(string propertyName)
+        {
+            int i = Array.IndexOf(m_TexNames, propertyName);
+            return i < 0 ? new Vector2(0f, 0f) : m_TexOffsets[i];
+        }
+
+        public Vector2 GetTextureScale(string propertyName)
+        {
+            int i = Array.IndexOf(m_TexNames, propertyName);
+            return i < 0 ? new Vector2(1f, 1f) : m_TexScales[i];
+        }
+
+        public void SetTextureOffset(string propertyName, Vector2 value)
+        {
+            int i = PropertyIndex(propertyName);
+            m_TexOffsets[i] = value;
+        }
+
+        public void SetTextureScale(string propertyName, Vector2 value)
+        {
+            int i = PropertyIndex(propertyName);
+            m_TexScales[i] = value;
+        }
+
+        // Makes fresh arrays holding the property (copy on write) and returns its index.
+        private int PropertyIndex(string propertyName)
+        {
+            int n = m_TexNames.Length;
+            int i = Array.IndexOf(m_TexNames, propertyName);
+            int size = i < 0 ? n + 1 : n;
+            string[] names = new string[size];
+            Vector2[] offsets = new Vector2[size];
+            Vector2[] scales = new Vector2[size];
+            Array.Copy(m_TexNames, names, n);
+            Array.Copy(m_TexOffsets, offsets, n);
+            Array.Copy(m_TexScales, scales, n);
+            if (i < 0)
+            {
+                i = n;
+                names[i] = propertyName;
+                offsets[i] = new Vector2(0f, 0f);
+                scales[i] = new Vector2(1f, 1f);
+            }
+            m_TexNames = names;
+            m_TexOffsets = offsets;
+            m_TexScales = scales;
+            return i;
+        }
+    }
+
+    public class Renderer : Component
+    {
+        [SerializeField] private bool m_Enabled = true;
+        [SerializeField] private Material[] m_Materials = new Material[0];
+        // Materials this renderer copied for itself; a copy of the renderer owns none.
+        [NonSerialized] private List<Material> m_Instances = new List<Material>();
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set { m_Enabled = value; }
+        }
+
+        public Material sharedMaterial
+        {
+            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
+            set
+            {
+                if (m_Materials.Length == 0)
+                    m_Materials = new Material[1];
+                else
+                    m_Materials = (Material[])m_Materials.Clone();
+                m_Materials[0] = value;
+            }
+        }
+
+        public Material[] sharedMaterials
+        {
+            get { return (Material[])m_Materials.Clone(); }
+            set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
+        }
+
+        // The first access copies the shared material for this renderer only.
+        public Material material
+        {
+            get
+            {
+                if (m_Materials.Length == 0)
+                    m_Materials = new Material[1];
+                m_Materials[0] = Own(m_Materials[0]);
+                return m_Materials[0];
+            }
+            set { sharedMaterial = value; }
+        }
+
+        public Material[] materials
+        {
+            get
+            {
+                for (int i = 0; i < m_Materials.Length; i++)
+                    m_Materials[i] = Own(m_Materials[i]);
+                return (Material[])m_Materials.Clone();
+            }
+            set { sharedMaterials = value; }
+        }
+
+        private Material Own(Material shared)
+        {
+            if (shared != null && m_Instances.Contains(shared))
+                return shared;
+            Material copy = shared == null ? new Material() : new Material(shared);
+            copy.name = (shared == null ? "Default-Material" : shared.name) + " (Instance)";
+            m_Instances.Add(copy);
+            return copy;
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class Texture : Object
+    {
+        [SerializeField] private int m_Width;
+        [SerializeField] private int m_Height;
+
+        protected Texture()
+        {
+        }
+
+        public int width
+        {
+            get { return m_Width; }
+            protected set { m_Width = value; }
+        }
+
+        public int height
+        {
+            get { return m_Height; }
+            protected set { m_Height = value; }
+        }
+    }
+
+    public class Texture2D : Texture
+    {
+        private Texture2D()
+        {
+        }
+
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+
+        // A blank (transparent) RGBA image of the texture's size, as a PNG file.
+        public byte[] EncodeToPNG()
+        {
+            int w = Math.Max(width, 1);
+            int h = Math.Max(height, 1);
+            MemoryStream raw = new MemoryStream();
+            using (ZLibStream z = new ZLibStream(raw, CompressionLevel.Optimal, true))
+            {
+                byte[] row = new byte[1 + w * 4]; // filter byte 0, then pixels
+                for (int y = 0; y < h; y++)
+                    z.Write(row, 0, row.Length);
+            }
+            MemoryStream png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+            byte[] ihdr = new byte[13];
+            PutInt(ihdr, 0, w);
+            PutInt(ihdr, 4, h);
+            ihdr[8] = 8;  // bit depth
+            ihdr[9] = 6;  // RGBA
+            WriteChunk(png, "IHDR", ihdr);
+            WriteChunk(png, "IDAT", raw.ToArray());
+            WriteChunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        private static void PutInt(byte[] b, int at, int v)
+        {
+            b[at] = (byte)(v >> 24);
+            b[at + 1] = (byte)(v >> 16);
+            b[at + 2] = (byte)(v >> 8);
+            b[at + 3] = (byte)v;
+        }
+
+        private static void WriteChunk(MemoryStream s, string type, byte[] data)
+        {
+            byte[] head = new byte[8];
+            PutInt(head, 0, data.Length);
+            for (int i = 0; i < 4; i++)
+                head[4 + i] = (byte)type[i];
+            s.Write(head, 0, 8);
+            s.Write(data, 0, data.Length);
+            uint crc = 0xFFFFFFFFu;
+            crc = Crc(crc, head, 4, 4);
+            crc = Crc(crc, data, 0, data.Length);
+            byte[] tail = new byte[4];
+            PutInt(tail, 0, (int)(crc ^ 0xFFFFFFFFu));
+            s.Write(tail, 0, 4);
+        }
+
+        private static uint Crc(uint crc, byte[] b, int start, int count)
+        {
+            for (int i = start; i < start + count; i++)
+            {
+                crc ^= b[i];
+                for (int k = 0; k < 8; k++)
+                    crc = (crc & 1) != 0 ? 0xEDB88320u ^ (crc >> 1) : crc >> 1;
+            }
+            return crc;
+        }
+    }
+}

@@ -1,0 +1,82 @@
+// Stand-in for the engine's Time (UnityEngine): game time, frame time and the time scale; the host's frames advance it.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static double s_Time;
+        internal static double s_FixedTime;
+        internal static double s_UnscaledTime;
+        internal static float s_DeltaTime;
+        internal static float s_UnscaledDeltaTime;
+        internal static float s_TimeScale = 1f;
+        internal static float s_FixedDeltaTime = 0.02f;
+        internal static int s_FrameCount;
+        internal static bool s_InFixedStep;
+
+        // Game time at the start of this frame (of this fixed step inside FixedUpdate).
+        public static float time
+        {
+            get { return (float)(s_InFixedStep ? s_FixedTime : s_Time); }
+        }
+
+        // Scaled frame time; the fixed step inside FixedUpdate.
+        public static float deltaTime
+        {
+            get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; }
+        }
+
+        public static float unscaledDeltaTime
+        {
+            get { return s_UnscaledDeltaTime; }
+        }
+
+        public static float unscaledTime
+        {
+            get { return (float)s_UnscaledTime; }
+        }
+
+        public static float realtimeSinceStartup
+        {
+            get { return (float)s_UnscaledTime; }
+        }
+
+        public static float fixedDeltaTime
+        {
+            get { return s_FixedDeltaTime; }
+            set { s_FixedDeltaTime = value > 0.0001f ? value : 0.0001f; }
+        }
+
+        // 0 stops game time, fixed steps and Invoke; 1 is real time.
+        public static float timeScale
+        {
+            get { return s_TimeScale; }
+            set
+            {
+                if (value < 0f || value > 100f)
+                {
+                    Debug.LogError("Time.timeScale is out of range. Needs to be between 0 and 100.");
+                    return;
+                }
+                s_TimeScale = value;
+            }
+        }
+
+        public static int frameCount
+        {
+            get { return s_FrameCount; }
+        }
+
+        internal static void Reset()
+        {
+            s_Time = 0;
+            s_FixedTime = 0;
+            s_UnscaledTime = 0;
+            s_DeltaTime = 0f;
+            s_UnscaledDeltaTime = 0f;
+            s_TimeScale = 1f;
+            s_FixedDeltaTime = 0.02f;
+            s_FrameCount = 0;
+            s_InFixedStep = false;
+        }
+    }
+}
