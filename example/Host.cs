@@ -32,7 +32,14 @@ public class Host
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            Console.Write(host.Do(line));
+            try
+            {
+                Console.Write(host.Do(line));
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+            }
         }
     }
 

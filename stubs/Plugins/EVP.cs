@@ -5,7 +5,6 @@ namespace EVP
 {
     public class VehicleController : MonoBehaviour
     {
-        // Set by the input script each physics step.
         public float steerInput;
         public float throttleInput;   // negative drives backwards
         public float brakeInput;
@@ -17,7 +16,7 @@ namespace EVP
 
         private float m_Speed;
 
-        // Signed forward speed in m/s.
+        // Signed, m/s.
         public float speed
         {
             get { return m_Speed; }

@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// What a touch event hands to its listeners.
 public class Gesture
 {
     public int fingerIndex;
@@ -13,21 +12,16 @@ public class Gesture
 
 public class EasyTouch : MonoBehaviour
 {
-    public delegate void SwipeStartHandler(Gesture gesture);
-    public delegate void SwipeHandler(Gesture gesture);
-    public delegate void SwipeEndHandler(Gesture gesture);
-    public delegate void TouchUpHandler(Gesture gesture);
-    public delegate void PinchInHandler(Gesture gesture);
-    public delegate void PinchOutHandler(Gesture gesture);
+    public delegate void GestureHandler(Gesture gesture);
 
-    public static event SwipeStartHandler On_SwipeStart;
-    public static event SwipeHandler On_Swipe;
-    public static event SwipeEndHandler On_SwipeEnd;
-    public static event TouchUpHandler On_TouchUp;
-    public static event PinchInHandler On_PinchIn;
-    public static event PinchOutHandler On_PinchOut;
+    public static event GestureHandler On_SwipeStart;
+    public static event GestureHandler On_Swipe;
+    public static event GestureHandler On_SwipeEnd;
+    public static event GestureHandler On_TouchUp;
+    public static event GestureHandler On_PinchIn;
+    public static event GestureHandler On_PinchOut;
 
-    // A finger becomes a swipe once it is this many pixels from where it went down.
+    // Pixels from where the finger went down.
     private const float SwipeTolerance = 5f;
 
     private class Finger
@@ -103,7 +97,6 @@ public class EasyTouch : MonoBehaviour
             finger.last = touch.position;
         }
 
-        // Fingers gone without an end phase are forgotten.
         List<int> gone = new List<int>();
         foreach (int id in fingers.Keys)
         {

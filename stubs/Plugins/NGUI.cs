@@ -3,13 +3,11 @@ using UnityEngine;
 
 public static class Localization
 {
-    // The chosen language, e.g. "EN" or "CN".
     public static string language;
 }
 
 public static class RealTime
 {
-    // Frame time not scaled by Time.timeScale.
     public static float deltaTime
     {
         get { return Time.unscaledDeltaTime; }

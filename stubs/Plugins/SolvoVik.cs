@@ -6,7 +6,6 @@ namespace SolvoVik
 {
     public static class WeaponSystem
     {
-        // Set by WeaponSystemManager.
         public static ObjectPoolManager Pool;
     }
 
@@ -21,7 +20,7 @@ namespace SolvoVik
 
         private List<Pooled> pooled = new List<Pooled>();
 
-        // Hands out an inactive copy of the prefab (or a new one) at the pose; takes it back after lifeSeconds.
+        // An inactive copy of the prefab, or a new one; taken back after lifeSeconds.
         public GameObject Instantiate(GameObject prefab, Vector3 position, Quaternion rotation, float lifeSeconds)
         {
             Pooled item = null;

@@ -1,4 +1,4 @@
-// Stand-in for the engine's UI EventSystem (UnityEngine.EventSystems): a switch the scripts turn on and off; the host delivers pointer events.
+// Stand-in for the engine's UI EventSystem (UnityEngine.EventSystems): the scripts only switch it on and off.
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : MonoBehaviour

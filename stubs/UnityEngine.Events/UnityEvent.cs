@@ -1,4 +1,4 @@
-// Stand-in for the engine's UnityEvent and UnityAction (UnityEngine.Events): runtime listeners plus the listeners the inspector saves.
+// Stand-in for the engine's UnityEvent and UnityAction (UnityEngine.Events): script listeners and the inspector's.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -8,7 +8,7 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    // A listener as the inspector saves it: target object, method name and an optional bool argument.
+    // A listener as the inspector saves it, with an optional bool argument.
     [Serializable]
     public class PersistentCall
     {
@@ -29,7 +29,6 @@ namespace UnityEngine.Events
             m_BoolArgument = boolArgument;
         }
 
-        // A destroyed target is skipped, as the engine does.
         public void Invoke()
         {
             if (m_Target == null || string.IsNullOrEmpty(m_MethodName))
@@ -77,30 +76,24 @@ namespace UnityEngine.Events
             Calls.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            Calls.Remove(call);
-        }
-
-        // Removes the listeners added by scripts only; the inspector's stay.
+        // The inspector's listeners stay.
         public void RemoveAllListeners()
         {
             Calls.Clear();
         }
 
-        // Stand-in only: a listener as the inspector sets it (copied by Instantiate, kept by RemoveAllListeners).
+        // Stand-in only: an inspector listener.
         public void AddPersistentListener(Object target, string method)
         {
             m_PersistentCalls.Add(new PersistentCall(target, method, false, false));
         }
 
-        // Stand-in only: an inspector listener with a bool argument.
         public void AddPersistentListener(Object target, string method, bool argument)
         {
             m_PersistentCalls.Add(new PersistentCall(target, method, true, argument));
         }
 
-        // The inspector's listeners first, then the ones scripts added.
+        // The inspector's listeners first.
         public void Invoke()
         {
             PersistentCall[] persistent = m_PersistentCalls == null ? new PersistentCall[0] : m_PersistentCalls.ToArray();

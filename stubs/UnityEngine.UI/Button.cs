@@ -12,18 +12,10 @@ namespace UnityEngine.UI
         }
 
         [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-        [SerializeField] private bool m_Interactable = true;
 
         public ButtonClickedEvent onClick
         {
             get { return m_OnClick; }
-            set { m_OnClick = value; }
-        }
-
-        public bool interactable
-        {
-            get { return m_Interactable; }
-            set { m_Interactable = value; }
         }
     }
 }

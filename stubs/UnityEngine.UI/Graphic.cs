@@ -1,5 +1,4 @@
 // Stand-in for the engine's UI Graphic, Text and Image (UnityEngine.UI): they keep their values; nothing is drawn.
-using UnityEngine;
 
 namespace UnityEngine.UI
 {

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         public AndroidJavaObject(string className, params object[] args)
         {
@@ -23,10 +23,6 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args)
         {
             throw new NotSupportedException("AndroidJavaObject works only on Android");
-        }
-
-        public void Dispose()
-        {
         }
     }
 

@@ -17,10 +17,5 @@ namespace UnityEngine
             m_Playing = animation;
             return true;
         }
-
-        public bool IsPlaying(string name)
-        {
-            return m_Playing == name;
-        }
     }
 }

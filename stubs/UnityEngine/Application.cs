@@ -6,13 +6,8 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
         WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13
+        Android = 11
     }
 
     public static class Application
@@ -50,19 +45,12 @@ namespace UnityEngine
         {
             get { return Engine.s_SceneName; }
         }
-
-        // A player would close; here it is only logged.
-        public static void Quit()
-        {
-            Debug.Log("Application.Quit");
-        }
     }
 
     public static class Screen
     {
         private static int s_Width = 960;
         private static int s_Height = 640;
-        private static float s_Dpi = 96f;
 
         public static int width
         {
@@ -76,19 +64,13 @@ namespace UnityEngine
 
         public static float dpi
         {
-            get { return s_Dpi; }
+            get { return 96f; }
         }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             s_Width = width;
             s_Height = height;
-        }
-
-        // Stand-in only: the device's dots per inch.
-        public static void SetDpi(float dpi)
-        {
-            s_Dpi = dpi;
         }
     }
 
@@ -99,27 +81,7 @@ namespace UnityEngine
             Write(message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Write(message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Write(message);
-        }
-
-        public static void LogWarning(object message, Object context)
-        {
-            Write(message);
-        }
-
         public static void LogError(object message)
-        {
-            Write(message);
-        }
-
-        public static void LogError(object message, Object context)
         {
             Write(message);
         }

@@ -9,7 +9,7 @@ namespace UnityEngine
         {
         }
 
-        // Stand-in only: Resources.Load makes clips with this (the engine has no public constructor).
+        // Stand-in only: for Resources.Load.
         public AudioClip(string name)
         {
             this.name = name;
@@ -49,7 +49,7 @@ namespace UnityEngine
             set { m_PlayOnAwake = value; }
         }
 
-        // True from Play until Stop or Pause (clips have no length here).
+        // Clips have no length here.
         public bool isPlaying
         {
             get { return m_Playing; }
@@ -75,11 +75,6 @@ namespace UnityEngine
         public void Stop()
         {
             m_Playing = false;
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-            PlayOneShot(clip, 1f);
         }
 
         public void PlayOneShot(AudioClip clip, float volumeScale)

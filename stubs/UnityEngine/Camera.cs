@@ -18,18 +18,6 @@ namespace UnityEngine
             set { m_NearClipPlane = value; }
         }
 
-        public float farClipPlane
-        {
-            get { return m_FarClipPlane; }
-            set { m_FarClipPlane = value; }
-        }
-
-        public float fieldOfView
-        {
-            get { return m_FieldOfView; }
-            set { m_FieldOfView = value; }
-        }
-
         public int cullingMask
         {
             get { return m_CullingMask; }
@@ -41,7 +29,6 @@ namespace UnityEngine
             get { return Screen.height > 0 ? (float)Screen.width / Screen.height : 1f; }
         }
 
-        // The perspective matrix of the settings above, unless a script set its own.
         public Matrix4x4 projectionMatrix
         {
             get

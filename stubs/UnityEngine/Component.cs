@@ -1,4 +1,4 @@
-// Stand-in for the engine's Component and Behaviour (UnityEngine), so the scripts run without the engine.
+// Stand-in for the engine's Component and Behaviour (UnityEngine).
 using System;
 
 namespace UnityEngine
@@ -6,7 +6,6 @@ namespace UnityEngine
     public class Component : Object
     {
         [NonSerialized] internal GameObject m_GameObject;
-        // Life cycle state kept by the stand-in's player loop.
         [NonSerialized] internal bool m_Awoken;
         [NonSerialized] internal bool m_EnabledCalled;
         [NonSerialized] internal bool m_Started;
@@ -27,63 +26,12 @@ namespace UnityEngine
         {
             return m_GameObject.GetComponent<T>();
         }
-
-        public Component GetComponent(Type type)
-        {
-            return m_GameObject.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return m_GameObject.GetComponents<T>();
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            return m_GameObject.GetComponents(type);
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return m_GameObject.GetComponentInChildren<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return m_GameObject.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return m_GameObject.GetComponentsInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return m_GameObject.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            m_GameObject.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            m_GameObject.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            m_GameObject.SendMessage(methodName, value, options);
-        }
     }
 
     public class Behaviour : Component
     {
         [NonSerialized] internal bool m_Enabled = true;
 
-        // Turning it on or off calls OnEnable / OnDisable while its object is active.
         public bool enabled
         {
             get { return m_Enabled; }

@@ -1,37 +1,30 @@
 // Stand-in for the engine's player loop (UnityEngine): the scene graph, the life cycle of scripts, frames, scene loads.
-// EngineHost is the stand-in only part that the host calls; the engine itself has no such class.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    // Stand-in only: what the host calls to build scenes and run frames.
+    // Stand-in only: the host builds scenes and runs frames with this.
     public static class EngineHost
     {
-        // Stand-in only: seconds per frame (unscaled).
         public static float frameTime = 0.02f;
 
-        // Stand-in only: the builder that creates the objects of the named scene.
         public static void RegisterScene(string name, Action build)
         {
             Engine.s_Scenes[name] = build;
         }
 
-        // Stand-in only.
         public static void ClearScenes()
         {
             Engine.s_Scenes.Clear();
         }
 
-        // Stand-in only: one frame: fixed steps, Update, invokes, LateUpdate, destroys, a pending scene load.
         public static void Step()
         {
             Engine.Frame(frameTime);
         }
 
-        // Stand-in only: frames until that much unscaled time has passed.
         public static void Run(float seconds)
         {
             double end = Time.s_UnscaledTime + seconds;
@@ -39,21 +32,18 @@ namespace UnityEngine
                 Engine.Frame(frameTime);
         }
 
-        // Stand-in only: destroys everything (also what DontDestroyOnLoad keeps, and prefabs); time, input and scene start over.
+        // Destroys everything, prefabs too; time, input and scene start over.
         public static void Reset()
         {
             Engine.Reset();
         }
 
-        // Stand-in only: the live root objects of the scene and of DontDestroyOnLoad, in creation order.
         public static GameObject[] RootObjects()
         {
             return Engine.Roots();
         }
 
-        // Stand-in only: turns a root object into a prefab (an asset): out of the scene, never active, never
-        // found, kept across scene loads; Instantiate makes live copies. Call it while a scene builder runs
-        // (before the object's scripts are awake).
+        // An asset: never active or found, kept across loads. Call it in a scene builder.
         public static GameObject Prefab(GameObject root)
         {
             Engine.MakePrefab(root);
@@ -85,7 +75,6 @@ namespace UnityEngine
             public MonoBehaviour target;
             public string method;
             public double due;
-            public float repeat;
             public bool cancelled;
         }
 
@@ -94,8 +83,6 @@ namespace UnityEngine
         private static List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
 
         private static Dictionary<Type, Dictionary<string, MethodInfo>> s_Methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
-
-        // ---- scene graph ----
 
         internal static GameObject[] Roots()
         {
@@ -185,15 +172,13 @@ namespace UnityEngine
             return null;
         }
 
-        // ---- life cycle ----
-
         internal static void Register(Component c)
         {
             if (!(c is Transform))
                 s_Components.Add(c);
         }
 
-        // While a scene builder or Instantiate runs, Awake waits until the whole scene or copy is built.
+        // Awake waits until the whole scene or copy is built.
         internal static void BeginBuild()
         {
             s_BuildDepth++;
@@ -225,7 +210,6 @@ namespace UnityEngine
             return ReferenceEquals(b, null) || b.m_Enabled;
         }
 
-        // The component's object became active: Awake (once), then OnEnable if enabled.
         internal static void ActivateComponent(Component c)
         {
             if (c.m_Destroyed || c is Transform)
@@ -262,7 +246,6 @@ namespace UnityEngine
             }
         }
 
-        // go's activeInHierarchy changed: its active part of the hierarchy gets Awake/OnEnable or OnDisable.
         internal static void HierarchyActiveChanged(GameObject go, bool active)
         {
             Component[] components = go.m_Components.ToArray();
@@ -318,7 +301,7 @@ namespace UnityEngine
             return m;
         }
 
-        // Script methods run as the engine runs them: an exception is logged and the frame goes on.
+        // An exception is logged and the frame goes on.
         internal static void Run(MethodInfo m, object target, object[] args)
         {
             try
@@ -338,7 +321,7 @@ namespace UnityEngine
                 Run(m, c, null);
         }
 
-        // The method by name on every script of the object (one argument, or none); true if any had it.
+        // True if any script had the method.
         internal static bool SendMessageTo(GameObject go, string name, object value)
         {
             bool received = false;
@@ -406,7 +389,6 @@ namespace UnityEngine
             }
         }
 
-        // Started, active and enabled components only.
         private static void CallAll(string name)
         {
             Component[] all = s_Components.ToArray();
@@ -421,15 +403,12 @@ namespace UnityEngine
             }
         }
 
-        // ---- invoke ----
-
-        internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour target, string method, float time)
         {
             InvokeEntry e = new InvokeEntry();
             e.target = target;
             e.method = method;
             e.due = Time.s_Time + time;
-            e.repeat = repeat;
             s_Invokes.Add(e);
         }
 
@@ -438,7 +417,7 @@ namespace UnityEngine
             for (int i = 0; i < s_Invokes.Count; i++)
             {
                 InvokeEntry e = s_Invokes[i];
-                if (ReferenceEquals(e.target, target) && (method == null || e.method == method))
+                if (ReferenceEquals(e.target, target) && e.method == method)
                     e.cancelled = true;
             }
             s_Invokes.RemoveAll(IsCancelled);
@@ -454,13 +433,13 @@ namespace UnityEngine
             for (int i = 0; i < s_Invokes.Count; i++)
             {
                 InvokeEntry e = s_Invokes[i];
-                if (!e.cancelled && ReferenceEquals(e.target, target) && (method == null || e.method == method))
+                if (!e.cancelled && ReferenceEquals(e.target, target) && e.method == method)
                     return true;
             }
             return false;
         }
 
-        // Due invokes, earliest first; game time, so a time scale of 0 holds them.
+        // Earliest first, in game time.
         private static void RunInvokes()
         {
             List<InvokeEntry> due = new List<InvokeEntry>();
@@ -475,10 +454,7 @@ namespace UnityEngine
                 InvokeEntry e = due[i];
                 if (e.cancelled || e.target.m_Destroyed)
                     continue;
-                if (e.repeat > 0f)
-                    e.due += e.repeat;
-                else
-                    e.cancelled = true;
+                e.cancelled = true;
                 MethodInfo m = FindMethod(e.target.GetType(), e.method);
                 if (m == null)
                     Debug.LogError("Trying to Invoke method: " + e.target.GetType().Name + "." + e.method + " couldn't be called.");
@@ -492,8 +468,6 @@ namespace UnityEngine
         {
             return a.due.CompareTo(b.due);
         }
-
-        // ---- destroy ----
 
         internal static void QueueDestroy(Object obj, float t)
         {
@@ -560,7 +534,6 @@ namespace UnityEngine
             }
         }
 
-        // OnDisable, then OnDestroy, for the object and everything below it.
         private static void DestroyGameObject(GameObject go)
         {
             List<GameObject> all = new List<GameObject>();
@@ -600,8 +573,6 @@ namespace UnityEngine
             for (int i = 0; i < children.Count; i++)
                 Collect(children[i].m_GameObject, all);
         }
-
-        // ---- frames and scenes ----
 
         internal static void LoadScene(string name)
         {
@@ -688,7 +659,6 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_PendingScene = null;
             s_BuildDepth = 0;
             s_Pending.Clear();
             for (int guard = 0; guard < 10 && (s_Roots.Count > 0 || s_Prefabs.Count > 0); guard++)
@@ -699,12 +669,10 @@ namespace UnityEngine
                 GameObject[] prefabs = s_Prefabs.ToArray();
                 for (int i = 0; i < prefabs.Length; i++)
                     DestroyNow(prefabs[i]);
-                s_Roots.RemoveAll(IsDestroyedObject);
             }
             s_Roots.Clear();
             s_Prefabs.Clear();
             s_Components.Clear();
-            s_Pending.Clear();
             s_DestroyQueue.Clear();
             s_Delayed.Clear();
             s_Invokes.Clear();
@@ -714,11 +682,6 @@ namespace UnityEngine
             Time.Reset();
             Input.Clear();
             Physics.Clear();
-        }
-
-        private static bool IsDestroyedObject(GameObject go)
-        {
-            return go.m_Destroyed;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
         public GUIStyleState normal = new GUIStyleState();
         public int fontSize;
 
-        // The default font is 13 points; a line is about 1.15 times the font size.
+        // Default font 13 points.
         public float lineHeight
         {
             get { return (float)Math.Round((fontSize > 0 ? fontSize : 13) * 1.15); }

@@ -1,16 +1,9 @@
 // Stand-in for the engine's GameObject (UnityEngine): components, active state, layer, Find and SendMessage.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions
-    {
-        RequireReceiver = 0,
-        DontRequireReceiver = 1
-    }
-
     public sealed class GameObject : Object
     {
         internal List<Component> m_Components = new List<Component>();
@@ -19,21 +12,10 @@ namespace UnityEngine
         internal bool m_DontDestroy;
         internal bool m_IsPrefab;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, typeof(Transform), true)
         {
         }
 
-        public GameObject(string name, params Type[] components) : this(name, typeof(Transform), true)
-        {
-            for (int i = 0; i < components.Length; i++)
-                AddComponent(components[i]);
-        }
-
-        // A new object with its transform; a root of the scene unless Instantiate places it itself.
         internal GameObject(string name, Type transformType, bool register)
         {
             this.name = name;
@@ -120,7 +102,7 @@ namespace UnityEngine
             return c;
         }
 
-        // As the engine does for UI objects: the plain Transform is replaced by a RectTransform.
+        // As for UI objects, the Transform is replaced.
         private RectTransform ToRectTransform()
         {
             Transform old = transform;
@@ -131,7 +113,6 @@ namespace UnityEngine
             rt.m_GameObject = this;
             rt.m_LocalPosition = old.m_LocalPosition;
             rt.m_LocalRotation = old.m_LocalRotation;
-            rt.m_LocalScale = old.m_LocalScale;
             rt.m_Parent = old.m_Parent;
             rt.m_Children = old.m_Children;
             for (int i = 0; i < rt.m_Children.Count; i++)
@@ -157,16 +138,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            for (int i = 0; i < m_Components.Count; i++)
-            {
-                if (type.IsInstanceOfType(m_Components[i]))
-                    return m_Components[i];
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> found = new List<T>();
@@ -178,43 +149,16 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> found = new List<Component>();
-            for (int i = 0; i < m_Components.Count; i++)
-            {
-                if (type.IsInstanceOfType(m_Components[i]))
-                    found.Add(m_Components[i]);
-            }
-            return found.ToArray();
-        }
-
-        // This object first, then its children depth first; active objects only unless asked.
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
+        // This object first, then its active children depth first.
         public T[] GetComponentsInChildren<T>()
         {
-            return GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
             List<T> found = new List<T>();
-            if (includeInactive || activeInHierarchy)
-                Collect<T>(this, includeInactive, found);
+            if (activeInHierarchy)
+                Collect<T>(this, found);
             return found.ToArray();
         }
 
-        private static void Collect<T>(GameObject go, bool includeInactive, List<T> found)
+        private static void Collect<T>(GameObject go, List<T> found)
         {
             for (int i = 0; i < go.m_Components.Count; i++)
             {
@@ -225,38 +169,24 @@ namespace UnityEngine
             for (int i = 0; i < children.Count; i++)
             {
                 GameObject child = children[i].m_GameObject;
-                if (includeInactive || child.m_ActiveSelf)
-                    Collect<T>(child, includeInactive, found);
+                if (child.m_ActiveSelf)
+                    Collect<T>(child, found);
             }
         }
 
         public void SendMessage(string methodName)
         {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+            SendMessage(methodName, null);
         }
 
+        // Private methods too; not on inactive objects.
         public void SendMessage(string methodName, object value)
         {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
-        // Calls the method (private ones too) on every script of this object; not on inactive objects.
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            if (!activeInHierarchy)
-                return;
-            bool received = Engine.SendMessageTo(this, methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
+            if (activeInHierarchy && !Engine.SendMessageTo(this, methodName, value))
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        // "A/B/C" is a path from a root (or, failing that, from any object); a plain name matches any object.
-        // Active objects only.
+        // "A/B" from a root, else from any object; a plain name anywhere. Active objects only.
         public static GameObject Find(string name)
         {
             if (string.IsNullOrEmpty(name))

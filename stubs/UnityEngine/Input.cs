@@ -8,24 +8,21 @@ namespace UnityEngine
         Began = 0,
         Moved = 1,
         Stationary = 2,
-        Ended = 3,
-        Canceled = 4
+        Ended = 3
     }
 
     public struct Touch
     {
         private int m_FingerId;
         private Vector2 m_Position;
-        private Vector2 m_DeltaPosition;
         private TouchPhase m_Phase;
 
         public int fingerId { get { return m_FingerId; } set { m_FingerId = value; } }
         public Vector2 position { get { return m_Position; } set { m_Position = value; } }
-        public Vector2 deltaPosition { get { return m_DeltaPosition; } set { m_DeltaPosition = value; } }
         public TouchPhase phase { get { return m_Phase; } set { m_Phase = value; } }
     }
 
-    // The state seen during a frame is taken from what the host did before the frame began.
+    // A frame sees what the host did before the frame began.
     public static class Input
     {
         private class RawTouch
@@ -41,11 +38,7 @@ namespace UnityEngine
 
         private static bool[] s_RawHeld = new bool[3];
         private static bool[] s_RawPressed = new bool[3];
-        private static bool[] s_RawReleased = new bool[3];
-        private static bool[] s_Held = new bool[3];
         private static bool[] s_Down = new bool[3];
-        private static bool[] s_Up = new bool[3];
-        private static Vector3 s_MousePosition;
 
         public static int touchCount
         {
@@ -57,29 +50,9 @@ namespace UnityEngine
             return s_Touches[index];
         }
 
-        public static Touch[] touches
-        {
-            get { return s_Touches.ToArray(); }
-        }
-
-        public static Vector3 mousePosition
-        {
-            get { return s_MousePosition; }
-        }
-
-        public static bool GetMouseButton(int button)
-        {
-            return button >= 0 && button < 3 && s_Held[button];
-        }
-
         public static bool GetMouseButtonDown(int button)
         {
             return button >= 0 && button < 3 && s_Down[button];
-        }
-
-        public static bool GetMouseButtonUp(int button)
-        {
-            return button >= 0 && button < 3 && s_Up[button];
         }
 
         // Stand-in only: presses or releases a mouse button (0 left, 1 right, 2 middle).
@@ -90,8 +63,6 @@ namespace UnityEngine
             s_RawHeld[button] = down;
             if (down)
                 s_RawPressed[button] = true;
-            else
-                s_RawReleased[button] = true;
         }
 
         // Stand-in only: puts a finger on the screen or moves it there.
@@ -106,7 +77,6 @@ namespace UnityEngine
             }
             raw.position = position;
             raw.ended = false;
-            s_MousePosition = new Vector3(position.x, position.y, 0f);
         }
 
         // Stand-in only: lifts a finger.
@@ -117,7 +87,6 @@ namespace UnityEngine
                 raw.ended = true;
         }
 
-        // Phases per frame: Began the first frame, then Moved or Stationary, Ended the frame after it is lifted.
         internal static void BeginFrame()
         {
             s_Touches.Clear();
@@ -131,20 +100,13 @@ namespace UnityEngine
                 t.fingerId = id;
                 t.position = raw.position;
                 if (!s_Reported.TryGetValue(id, out last))
-                {
                     t.phase = TouchPhase.Began;
-                    t.deltaPosition = Vector2.zero;
-                }
+                else if (raw.ended)
+                    t.phase = TouchPhase.Ended;
+                else if (raw.position.x != last.x || raw.position.y != last.y)
+                    t.phase = TouchPhase.Moved;
                 else
-                {
-                    t.deltaPosition = raw.position - last;
-                    if (raw.ended)
-                        t.phase = TouchPhase.Ended;
-                    else if (raw.position.x != last.x || raw.position.y != last.y)
-                        t.phase = TouchPhase.Moved;
-                    else
-                        t.phase = TouchPhase.Stationary;
-                }
+                    t.phase = TouchPhase.Stationary;
                 s_Touches.Add(t);
                 if (t.phase == TouchPhase.Ended)
                 {
@@ -160,10 +122,7 @@ namespace UnityEngine
             for (int b = 0; b < 3; b++)
             {
                 s_Down[b] = s_RawPressed[b];
-                s_Up[b] = s_RawReleased[b];
-                s_Held[b] = s_RawHeld[b] || s_RawPressed[b];
                 s_RawPressed[b] = false;
-                s_RawReleased[b] = false;
             }
         }
 
@@ -177,12 +136,8 @@ namespace UnityEngine
             {
                 s_RawHeld[b] = false;
                 s_RawPressed[b] = false;
-                s_RawReleased[b] = false;
-                s_Held[b] = false;
                 s_Down[b] = false;
-                s_Up[b] = false;
             }
-            s_MousePosition = Vector3.zero;
         }
     }
 }

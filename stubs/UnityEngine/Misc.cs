@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    // Allowed anywhere (the game puts it on a class too); only fields matter.
+    // The game puts it on a class too.
     public sealed class SerializeField : Attribute
     {
     }

@@ -31,7 +31,7 @@ namespace UnityEngine
             }
         }
 
-        // A destroyed object compares equal to null, as in the engine.
+        // A destroyed object equals null.
         public static bool operator ==(Object x, Object y)
         {
             bool xNull = ReferenceEquals(x, null) || x.m_Destroyed;
@@ -58,30 +58,19 @@ namespace UnityEngine
             return name + " (" + GetType().FullName + ")";
         }
 
-        // Copies of a GameObject (or of a component's GameObject), or of an asset such as a Material.
         public static Object Instantiate(Object original)
         {
-            return Copier.Instantiate(original, null, false, Vector3.zero, Quaternion.identity, false);
+            return Copier.Instantiate(original, null, Vector3.zero, Quaternion.identity, false);
         }
 
         public static Object Instantiate(Object original, Transform parent)
         {
-            return Copier.Instantiate(original, parent, false, Vector3.zero, Quaternion.identity, false);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Copier.Instantiate(original, parent, instantiateInWorldSpace, Vector3.zero, Quaternion.identity, false);
+            return Copier.Instantiate(original, parent, Vector3.zero, Quaternion.identity, false);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            return Copier.Instantiate(original, null, true, position, rotation, true);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Copier.Instantiate(original, parent, true, position, rotation, true);
+            return Copier.Instantiate(original, null, position, rotation, true);
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -94,28 +83,16 @@ namespace UnityEngine
             return (T)Instantiate((Object)original, parent);
         }
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent, worldPositionStays);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return (T)Instantiate((Object)original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation, parent);
-        }
-
-        // At the end of the frame.
         public static void Destroy(Object obj)
         {
             Destroy(obj, 0f);
         }
 
-        // After t seconds of game time (end of that frame).
         public static void Destroy(Object obj, float t)
         {
             if (ReferenceEquals(obj, null))
@@ -123,14 +100,7 @@ namespace UnityEngine
             Engine.QueueDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (ReferenceEquals(obj, null))
-                return;
-            Engine.DestroyNow(obj);
-        }
-
-        // Keeps the object's root (and all below it) when a scene is loaded.
+        // Keeps the object's root.
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject;
@@ -142,24 +112,18 @@ namespace UnityEngine
             go.transform.root.gameObject.m_DontDestroy = true;
         }
 
-        // The first component of that type on an active object.
         public static Object FindObjectOfType(Type type)
         {
             return Engine.FindObjectOfType(type);
         }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)Engine.FindObjectOfType(typeof(T));
-        }
     }
 
-    // How Instantiate copies: new objects with their field initialisers, then the saved fields.
+    // New objects with their field initialisers, then the saved fields.
     internal static class Copier
     {
         private const int MaxDepth = 10;
 
-        internal static Object Instantiate(Object original, Transform parent, bool worldSpace, Vector3 position, Quaternion rotation, bool hasPose)
+        internal static Object Instantiate(Object original, Transform parent, Vector3 position, Quaternion rotation, bool hasPose)
         {
             if (original == null)
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -192,7 +156,7 @@ namespace UnityEngine
                     t.position = position;
                     t.rotation = rotation;
                 }
-                else if (parent == null || worldSpace)
+                else if (parent == null)
                 {
                     t.position = worldPosition;
                     t.rotation = worldRotation;
@@ -211,7 +175,6 @@ namespace UnityEngine
             return copy;
         }
 
-        // One object of the hierarchy and its children, not yet placed in the scene.
         private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, List<Component> sources, List<Component> copies)
         {
             Transform st = source.transform;
@@ -221,7 +184,6 @@ namespace UnityEngine
             Transform ct = copy.transform;
             ct.m_LocalPosition = st.m_LocalPosition;
             ct.m_LocalRotation = st.m_LocalRotation;
-            ct.m_LocalScale = st.m_LocalScale;
             RectTransform srt = st as RectTransform;
             if (srt != null)
                 ((RectTransform)ct).sizeDelta = srt.sizeDelta;
@@ -273,7 +235,7 @@ namespace UnityEngine
             return t == typeof(object) || t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour);
         }
 
-        // The fields the engine saves: public or [SerializeField], not static, readonly, const or [NonSerialized].
+        // The saved fields: public or [SerializeField], not readonly, const or [NonSerialized].
         private static void CopyFields(object source, object target, Dictionary<Object, Object> map, int depth)
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -322,7 +284,7 @@ namespace UnityEngine
             return t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly;
         }
 
-        // References to objects inside the copied hierarchy point at the copies; others stay shared.
+        // References inside the copied hierarchy point at the copies.
         private static object CopyValue(object value, Type type, Dictionary<Object, Object> map, int depth)
         {
             if (typeof(Object).IsAssignableFrom(type))
@@ -353,7 +315,6 @@ namespace UnityEngine
             }
             if (value == null || type.IsValueType || type == typeof(string))
                 return value;
-            // A [Serializable] class: a new instance with the same rule.
             if (depth >= MaxDepth)
                 return null;
             object copy = CreateInstance(value.GetType());

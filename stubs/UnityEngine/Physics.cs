@@ -1,4 +1,4 @@
-// Stand-in for the engine's physics types (UnityEngine: LayerMask, Physics, RaycastHit, Collider, BoxCollider, SphereCollider, Collision, Rigidbody): no geometry, no solver; the host says what touches.
+// Stand-in for the engine's physics types (UnityEngine): LayerMask, Physics, RaycastHit, Collider, BoxCollider, Collision, Rigidbody; no geometry, no solver.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,12 +10,6 @@ namespace UnityEngine
         private int m_Mask;
 
         private static string[] s_Names;
-
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
 
         public static implicit operator int(LayerMask mask)
         {
@@ -29,7 +23,7 @@ namespace UnityEngine
             return mask;
         }
 
-        // The engine's built-in layers and the project's own, from ProjectSettings/TagManager.asset; -1 if unknown.
+        // Built-in layers and those of ProjectSettings/TagManager.asset; -1 if unknown.
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName))
@@ -85,12 +79,13 @@ namespace UnityEngine
         }
     }
 
+    // Nothing is ever hit here.
     public struct RaycastHit
     {
-        private Vector3 m_Point;
-        private float m_Distance;
-        public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-        public float distance { get { return m_Distance; } set { m_Distance = value; } }
+        public Vector3 point
+        {
+            get { return Vector3.zero; }
+        }
     }
 
     public static class Physics
@@ -104,27 +99,13 @@ namespace UnityEngine
 
         private static List<Pair> s_Touching = new List<Pair>();
 
-        // There is no geometry: nothing is ever hit.
-        public static bool Linecast(Vector3 start, Vector3 end)
-        {
-            return false;
-        }
-
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
-        {
-            hitInfo = new RaycastHit();
-            return false;
-        }
-
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
         {
             hitInfo = new RaycastHit();
             return false;
         }
 
-        // Stand-in only: every collider of a (and its children) starts or stops touching every collider of b
-        // (and its children). Where either is a trigger both sides get OnTriggerEnter/Exit (and OnTriggerStay
-        // each fixed step while touching), else OnCollisionEnter/Exit.
+        // Stand-in only: the colliders of a and its children start or stop touching those of b.
         public static void Contact(GameObject a, GameObject b, bool touching)
         {
             Collider[] ca = a.GetComponentsInChildren<Collider>();
@@ -182,7 +163,7 @@ namespace UnityEngine
                 Send(p.b, p.a, message, p.trigger);
         }
 
-        // To the collider's object and to its rigidbody's object, if that is another one.
+        // Also to the rigidbody's object, if another one.
         private static void Send(Collider self, Collider other, string message, bool trigger)
         {
             object argument = trigger ? (object)other : new Collision(other);
@@ -199,7 +180,6 @@ namespace UnityEngine
                 Engine.SendMessageTo(go, message, argument);
         }
 
-        // Each fixed step: OnTriggerStay for the trigger pairs still touching.
         internal static void FixedStep()
         {
             Pair[] pairs = s_Touching.ToArray();
@@ -259,11 +239,7 @@ namespace UnityEngine
     {
     }
 
-    public class SphereCollider : Collider
-    {
-    }
-
-    // What the other side of a collision is, as seen by the receiver.
+    // The other side, as seen by the receiver.
     public class Collision
     {
         private Collider m_Collider;
@@ -275,25 +251,9 @@ namespace UnityEngine
             m_Rigidbody = other.attachedRigidbody;
         }
 
-        public Collider collider
-        {
-            get { return m_Collider; }
-        }
-
-        public Rigidbody rigidbody
-        {
-            get { return m_Rigidbody; }
-        }
-
-        // The rigidbody's object if the collider has one, else the collider's object.
         public GameObject gameObject
         {
             get { return m_Rigidbody != null ? m_Rigidbody.gameObject : m_Collider.gameObject; }
-        }
-
-        public Transform transform
-        {
-            get { return gameObject.transform; }
         }
     }
 
@@ -302,8 +262,6 @@ namespace UnityEngine
         [SerializeField] private float m_Mass = 1f;
         [SerializeField] private float m_Drag;
         [SerializeField] private float m_AngularDrag = 0.05f;
-        [SerializeField] private bool m_IsKinematic;
-        [NonSerialized] private Vector3 m_Velocity;
 
         public float mass
         {
@@ -323,23 +281,9 @@ namespace UnityEngine
             set { m_AngularDrag = value; }
         }
 
-        public bool isKinematic
-        {
-            get { return m_IsKinematic; }
-            set { m_IsKinematic = value; }
-        }
-
-        public Vector3 velocity
-        {
-            get { return m_Velocity; }
-            set { m_Velocity = value; }
-        }
-
-        // A force over one fixed step changes the velocity; nothing moves the body here.
+        // Nothing moves the body here.
         public void AddForce(Vector3 force)
         {
-            if (!m_IsKinematic && m_Mass > 0f)
-                m_Velocity = m_Velocity + force * (Time.fixedDeltaTime / m_Mass);
         }
     }
 }

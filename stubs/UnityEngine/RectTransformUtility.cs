@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class RectTransformUtility
     {
-        // No canvas here: the local point is the screen point minus the rect's world position.
+        // No canvas here: the screen point minus the rect's position.
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
             Vector3 p = rect.position;

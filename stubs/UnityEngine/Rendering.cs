@@ -1,4 +1,4 @@
-// Stand-in for the engine's Renderer, MeshRenderer, Material, Texture and Texture2D (UnityEngine), so the scripts run without the engine.
+// Stand-in for the engine's Renderer, MeshRenderer, Material, Texture and Texture2D (UnityEngine).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,14 +8,12 @@ namespace UnityEngine
 {
     public class Material : Object
     {
-        // Texture offsets and scales by property name. The arrays are never changed in place
-        // (a change makes new arrays), so a copy of the material never shares them with its source.
+        // Offsets by property name; the arrays are replaced, never changed, so copies never share them.
         [SerializeField] private string[] m_TexNames = new string[0];
         [SerializeField] private Vector2[] m_TexOffsets = new Vector2[0];
-        [SerializeField] private Vector2[] m_TexScales = new Vector2[0];
         [SerializeField] private Color m_Color = new Color(1f, 1f, 1f, 1f);
 
-        // Stand-in only: a plain material for the host's scene builders (the engine needs a Shader).
+        // Stand-in only (the engine needs a Shader).
         public Material()
         {
         }
@@ -27,7 +25,6 @@ namespace UnityEngine
             name = source.name;
             m_TexNames = source.m_TexNames;
             m_TexOffsets = source.m_TexOffsets;
-            m_TexScales = source.m_TexScales;
             m_Color = source.m_Color;
         }
 
@@ -43,59 +40,30 @@ namespace UnityEngine
             set { SetTextureOffset("_MainTex", value); }
         }
 
-        public Vector2 mainTextureScale
-        {
-            get { return GetTextureScale("_MainTex"); }
-            set { SetTextureScale("_MainTex", value); }
-        }
-
         public Vector2 GetTextureOffset(string propertyName)
         {
             int i = Array.IndexOf(m_TexNames, propertyName);
             return i < 0 ? new Vector2(0f, 0f) : m_TexOffsets[i];
         }
 
-        public Vector2 GetTextureScale(string propertyName)
-        {
-            int i = Array.IndexOf(m_TexNames, propertyName);
-            return i < 0 ? new Vector2(1f, 1f) : m_TexScales[i];
-        }
-
         public void SetTextureOffset(string propertyName, Vector2 value)
         {
-            int i = PropertyIndex(propertyName);
-            m_TexOffsets[i] = value;
-        }
-
-        public void SetTextureScale(string propertyName, Vector2 value)
-        {
-            int i = PropertyIndex(propertyName);
-            m_TexScales[i] = value;
-        }
-
-        // Makes fresh arrays holding the property (copy on write) and returns its index.
-        private int PropertyIndex(string propertyName)
-        {
-            int n = m_TexNames.Length;
             int i = Array.IndexOf(m_TexNames, propertyName);
-            int size = i < 0 ? n + 1 : n;
-            string[] names = new string[size];
-            Vector2[] offsets = new Vector2[size];
-            Vector2[] scales = new Vector2[size];
-            Array.Copy(m_TexNames, names, n);
-            Array.Copy(m_TexOffsets, offsets, n);
-            Array.Copy(m_TexScales, scales, n);
+            Vector2[] offsets = (Vector2[])m_TexOffsets.Clone();
             if (i < 0)
             {
-                i = n;
-                names[i] = propertyName;
-                offsets[i] = new Vector2(0f, 0f);
-                scales[i] = new Vector2(1f, 1f);
+                i = m_TexNames.Length;
+                Array.Resize(ref m_TexNames, i + 1);
+                Array.Resize(ref offsets, i + 1);
+                m_TexNames[i] = propertyName;
             }
-            m_TexNames = names;
+            offsets[i] = value;
             m_TexOffsets = offsets;
-            m_TexScales = scales;
-            return i;
+        }
+
+        // Scales are not kept: nothing reads them.
+        public void SetTextureScale(string propertyName, Vector2 value)
+        {
         }
     }
 
@@ -103,7 +71,7 @@ namespace UnityEngine
     {
         [SerializeField] private bool m_Enabled = true;
         [SerializeField] private Material[] m_Materials = new Material[0];
-        // Materials this renderer copied for itself; a copy of the renderer owns none.
+        // Copies made for this renderer; a copy of the renderer owns none.
         [NonSerialized] private List<Material> m_Instances = new List<Material>();
 
         public bool enabled
@@ -131,7 +99,7 @@ namespace UnityEngine
             set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
         }
 
-        // The first access copies the shared material for this renderer only.
+        // The first access copies the shared material.
         public Material material
         {
             get
@@ -141,7 +109,6 @@ namespace UnityEngine
                 m_Materials[0] = Own(m_Materials[0]);
                 return m_Materials[0];
             }
-            set { sharedMaterial = value; }
         }
 
         public Material[] materials
@@ -204,7 +171,7 @@ namespace UnityEngine
             this.height = height;
         }
 
-        // A blank (transparent) RGBA image of the texture's size, as a PNG file.
+        // A blank RGBA PNG of the texture's size.
         public byte[] EncodeToPNG()
         {
             int w = Math.Max(width, 1);

@@ -21,11 +21,6 @@ namespace UnityEngine
             return found;
         }
 
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path) as T;
-        }
-
         private static Object Find(string path)
         {
             string root = Path.Combine(AppContext.BaseDirectory, "Resources");

@@ -13,13 +13,13 @@ namespace UnityEngine
         internal static int s_FrameCount;
         internal static bool s_InFixedStep;
 
-        // Game time at the start of this frame (of this fixed step inside FixedUpdate).
+        // Of this frame, or of this fixed step inside FixedUpdate.
         public static float time
         {
             get { return (float)(s_InFixedStep ? s_FixedTime : s_Time); }
         }
 
-        // Scaled frame time; the fixed step inside FixedUpdate.
+        // The fixed step inside FixedUpdate.
         public static float deltaTime
         {
             get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; }
@@ -30,23 +30,13 @@ namespace UnityEngine
             get { return s_UnscaledDeltaTime; }
         }
 
-        public static float unscaledTime
-        {
-            get { return (float)s_UnscaledTime; }
-        }
-
-        public static float realtimeSinceStartup
-        {
-            get { return (float)s_UnscaledTime; }
-        }
-
         public static float fixedDeltaTime
         {
             get { return s_FixedDeltaTime; }
             set { s_FixedDeltaTime = value > 0.0001f ? value : 0.0001f; }
         }
 
-        // 0 stops game time, fixed steps and Invoke; 1 is real time.
+        // 0 stops game time, fixed steps and Invoke.
         public static float timeScale
         {
             get { return s_TimeScale; }

@@ -5,11 +5,11 @@ using System.Globalization;
 
 namespace UnityEngine
 {
+    // Scale is always one here: nothing sets it.
     public class Transform : Component
     {
         [NonSerialized] internal Vector3 m_LocalPosition = Vector3.zero;
         [NonSerialized] internal Quaternion m_LocalRotation = Quaternion.identity;
-        [NonSerialized] internal Vector3 m_LocalScale = Vector3.one;
         [NonSerialized] internal Transform m_Parent;
         [NonSerialized] internal List<Transform> m_Children = new List<Transform>();
 
@@ -17,22 +17,15 @@ namespace UnityEngine
         {
         }
 
-        // Setting it keeps the world pose, as SetParent(p, true).
+        // Setting it keeps the world pose.
         public Transform parent
         {
             get { return m_Parent; }
             set { SetParent(value, true); }
         }
 
-        public void SetParent(Transform p)
-        {
-            SetParent(p, true);
-        }
-
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (ReferenceEquals(p, null))
-                p = null;
             if (ReferenceEquals(p, m_Parent))
                 return;
             for (Transform t = p; !ReferenceEquals(t, null); t = t.m_Parent)
@@ -45,7 +38,6 @@ namespace UnityEngine
             }
             Vector3 worldPosition = position;
             Quaternion worldRotation = rotation;
-            Vector3 worldScale = lossyScale;
             bool was = m_GameObject.activeInHierarchy;
             Engine.Unlink(this);
             Engine.Link(this, p);
@@ -53,8 +45,6 @@ namespace UnityEngine
             {
                 position = worldPosition;
                 rotation = worldRotation;
-                Vector3 ps = ReferenceEquals(m_Parent, null) ? Vector3.one : m_Parent.lossyScale;
-                m_LocalScale = new Vector3(Divide(worldScale.x, ps.x), Divide(worldScale.y, ps.y), Divide(worldScale.z, ps.z));
             }
             bool now = m_GameObject.activeInHierarchy;
             if (was != now)
@@ -121,16 +111,10 @@ namespace UnityEngine
             set { m_LocalRotation = value.Normalized(); }
         }
 
-        public Vector3 localScale
-        {
-            get { return m_LocalScale; }
-            set { m_LocalScale = value; }
-        }
-
         public Vector3 position
         {
-            get { return ReferenceEquals(m_Parent, null) ? m_LocalPosition : m_Parent.TransformPoint(m_LocalPosition); }
-            set { m_LocalPosition = ReferenceEquals(m_Parent, null) ? value : m_Parent.InverseTransformPoint(value); }
+            get { return ReferenceEquals(m_Parent, null) ? m_LocalPosition : m_Parent.ToWorld(m_LocalPosition); }
+            set { m_LocalPosition = ReferenceEquals(m_Parent, null) ? value : m_Parent.ToLocal(value); }
         }
 
         public Quaternion rotation
@@ -150,50 +134,21 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return m_LocalRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value.x, value.y, value.z); }
-        }
-
-        public Vector3 lossyScale
-        {
-            get { return ReferenceEquals(m_Parent, null) ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
-        }
-
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
         }
 
-        public Vector3 right
+        private Vector3 ToWorld(Vector3 p)
         {
-            get { return rotation * Vector3.right; }
+            Vector3 r = m_LocalRotation * p + m_LocalPosition;
+            return ReferenceEquals(m_Parent, null) ? r : m_Parent.ToWorld(r);
         }
 
-        public Vector3 up
+        private Vector3 ToLocal(Vector3 p)
         {
-            get { return rotation * Vector3.up; }
-        }
-
-        // Local point to world space.
-        public Vector3 TransformPoint(Vector3 p)
-        {
-            Vector3 r = m_LocalRotation * Vector3.Scale(m_LocalScale, p) + m_LocalPosition;
-            return ReferenceEquals(m_Parent, null) ? r : m_Parent.TransformPoint(r);
-        }
-
-        // World point to local space.
-        public Vector3 InverseTransformPoint(Vector3 p)
-        {
-            Vector3 l = ReferenceEquals(m_Parent, null) ? p : m_Parent.InverseTransformPoint(p);
-            l = Quaternion.Inverse(m_LocalRotation) * (l - m_LocalPosition);
-            return new Vector3(Divide(l.x, m_LocalScale.x), Divide(l.y, m_LocalScale.y), Divide(l.z, m_LocalScale.z));
-        }
-
-        private static float Divide(float a, float b)
-        {
-            return b == 0f ? 0f : a / b;
+            Vector3 l = ReferenceEquals(m_Parent, null) ? p : m_Parent.ToLocal(p);
+            return Quaternion.Inverse(m_LocalRotation) * (l - m_LocalPosition);
         }
     }
 
@@ -211,7 +166,7 @@ namespace UnityEngine
             set { m_SizeDelta = value; }
         }
 
-        // The rectangle in local space around the pivot, which is at the centre here.
+        // Around the pivot, at the centre here.
         public Rect rect
         {
             get { return new Rect(-m_SizeDelta.x * 0.5f, -m_SizeDelta.y * 0.5f, m_SizeDelta.x, m_SizeDelta.y); }
@@ -233,22 +188,16 @@ namespace UnityEngine
             m_Height = height;
         }
 
-        public float x { get { return m_XMin; } set { m_XMin = value; } }
-        public float y { get { return m_YMin; } set { m_YMin = value; } }
-        public float width { get { return m_Width; } set { m_Width = value; } }
-        public float height { get { return m_Height; } set { m_Height = value; } }
+        public float x { get { return m_XMin; } }
+        public float y { get { return m_YMin; } }
+        public float width { get { return m_Width; } }
+        public float height { get { return m_Height; } }
         public float xMin { get { return m_XMin; } }
         public float yMin { get { return m_YMin; } }
         public float xMax { get { return m_XMin + m_Width; } }
         public float yMax { get { return m_YMin + m_Height; } }
         public Vector2 min { get { return new Vector2(xMin, yMin); } }
         public Vector2 max { get { return new Vector2(xMax, yMax); } }
-        public Vector2 center { get { return new Vector2(m_XMin + m_Width * 0.5f, m_YMin + m_Height * 0.5f); } }
-
-        public bool Contains(Vector2 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
 
         public override string ToString()
         {
