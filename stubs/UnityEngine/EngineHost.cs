@@ -15,11 +15,6 @@ namespace UnityEngine
             Engine.s_Scenes[name] = build;
         }
 
-        public static void ClearScenes()
-        {
-            Engine.s_Scenes.Clear();
-        }
-
         public static void Step()
         {
             Engine.Frame(frameTime);
@@ -616,7 +611,6 @@ namespace UnityEngine
 
         internal static void Frame(float frameTime)
         {
-            Time.s_FrameCount++;
             Time.s_UnscaledDeltaTime = frameTime;
             Time.s_UnscaledTime += frameTime;
             Time.s_DeltaTime = frameTime * Time.s_TimeScale;

@@ -24,7 +24,7 @@ namespace UnityEngine
         private static Object Find(string path)
         {
             string root = Path.Combine(AppContext.BaseDirectory, "Resources");
-            string dir = Path.Combine(root, Path.GetDirectoryName(path) ?? string.Empty);
+            string dir = Path.Combine(root, Path.GetDirectoryName(path));
             string name = Path.GetFileName(path);
             if (!Directory.Exists(dir))
                 return null;

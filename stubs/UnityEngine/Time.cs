@@ -9,8 +9,7 @@ namespace UnityEngine
         internal static float s_DeltaTime;
         internal static float s_UnscaledDeltaTime;
         internal static float s_TimeScale = 1f;
-        internal static float s_FixedDeltaTime = 0.02f;
-        internal static int s_FrameCount;
+        internal const float s_FixedDeltaTime = 0.02f;
         internal static bool s_InFixedStep;
 
         // Of this frame, or of this fixed step inside FixedUpdate.
@@ -30,12 +29,6 @@ namespace UnityEngine
             get { return s_UnscaledDeltaTime; }
         }
 
-        public static float fixedDeltaTime
-        {
-            get { return s_FixedDeltaTime; }
-            set { s_FixedDeltaTime = value > 0.0001f ? value : 0.0001f; }
-        }
-
         // 0 stops game time, fixed steps and Invoke.
         public static float timeScale
         {
@@ -51,11 +44,6 @@ namespace UnityEngine
             }
         }
 
-        public static int frameCount
-        {
-            get { return s_FrameCount; }
-        }
-
         internal static void Reset()
         {
             s_Time = 0;
@@ -64,8 +52,6 @@ namespace UnityEngine
             s_DeltaTime = 0f;
             s_UnscaledDeltaTime = 0f;
             s_TimeScale = 1f;
-            s_FixedDeltaTime = 0.02f;
-            s_FrameCount = 0;
             s_InFixedStep = false;
         }
     }
