@@ -36,11 +36,8 @@ public class GameSceneManager : MonoBehaviour
     void Awake()
     {
         _instance = this;
-        gameState = GameSceneState.Playing;
-        isFail = false;
         // Game time, so paused time is not counted.
         startTime = Time.time;
-        ShowWindow(hudWindow);
     }
 
     #region 过关
@@ -171,11 +168,6 @@ public class GameSceneManager : MonoBehaviour
     //暂停按钮与返回键
     public void ShowPauseUI()
     {
-        if (gameState != GameSceneState.Playing)
-        {
-            return;
-        }
-
         gameState = GameSceneState.Pause;
         Time.timeScale = 0;
         ShowWindow(pauseWindow);
@@ -183,11 +175,6 @@ public class GameSceneManager : MonoBehaviour
 
     public void OnResumeClick()
     {
-        if (gameState != GameSceneState.Pause)
-        {
-            return;
-        }
-
         Time.timeScale = 1;
         gameState = GameSceneState.Playing;
         ShowWindow(hudWindow);
