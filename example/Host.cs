@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -72,23 +71,15 @@ public class Host
                 }
                 break;
             case "down":
-                Vector2 position = new Vector2(Number(a[2]), Number(a[3]));
-                Input.SetTouch(int.Parse(a[1]), position);
                 if (a.Length > 4)
                 {
                     pressed[int.Parse(a[1])] = Find(a[4]);
-                    Pointer<IPointerDownHandler>(int.Parse(a[1]), position);
                 }
+                Touch(a);
                 break;
             case "move":
-                position = new Vector2(Number(a[2]), Number(a[3]));
-                Input.SetTouch(int.Parse(a[1]), position);
-                Pointer<IDragHandler>(int.Parse(a[1]), position);
-                break;
             case "up":
-                Input.EndTouch(int.Parse(a[1]));
-                Pointer<IPointerUpHandler>(int.Parse(a[1]), Vector2.zero);
-                pressed.Remove(int.Parse(a[1]));
+                Touch(a);
                 break;
             case "contact":
             case "leave":
@@ -121,8 +112,21 @@ public class Host
         return found;
     }
 
-    private void Pointer<T>(int finger, Vector2 position) where T : class
+    /// <summary>
+    /// A finger is an Input touch; on a UI control its pointer handlers get the event too.
+    /// </summary>
+    private void Touch(string[] a)
     {
+        int finger = int.Parse(a[1]);
+        Vector2 position = a[0] == "up" ? Vector2.zero : new Vector2(Number(a[2]), Number(a[3]));
+        if (a[0] == "up")
+        {
+            Input.EndTouch(finger);
+        }
+        else
+        {
+            Input.SetTouch(finger, position);
+        }
         GameObject target;
         if (!pressed.TryGetValue(finger, out target) || target == null)
         {
@@ -134,18 +138,22 @@ public class Host
         MonoBehaviour[] behaviours = target.GetComponents<MonoBehaviour>();
         for (int i = 0; i < behaviours.Length; i++)
         {
-            if (behaviours[i] is IPointerDownHandler && typeof(T) == typeof(IPointerDownHandler))
+            if (a[0] == "down" && behaviours[i] is IPointerDownHandler)
             {
                 ((IPointerDownHandler)behaviours[i]).OnPointerDown(data);
             }
-            else if (behaviours[i] is IDragHandler && typeof(T) == typeof(IDragHandler))
+            else if (a[0] == "move" && behaviours[i] is IDragHandler)
             {
                 ((IDragHandler)behaviours[i]).OnDrag(data);
             }
-            else if (behaviours[i] is IPointerUpHandler && typeof(T) == typeof(IPointerUpHandler))
+            else if (a[0] == "up" && behaviours[i] is IPointerUpHandler)
             {
                 ((IPointerUpHandler)behaviours[i]).OnPointerUp(data);
             }
+        }
+        if (a[0] == "up")
+        {
+            pressed.Remove(finger);
         }
     }
 
