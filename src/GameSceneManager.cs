@@ -36,6 +36,8 @@ public class GameSceneManager : MonoBehaviour
     void Awake()
     {
         _instance = this;
+        // Every level starts with the shared input released.
+        PlayerControlConfig.playerInput.Reset();
         // Game time, so paused time is not counted.
         startTime = Time.time;
     }
@@ -168,6 +170,10 @@ public class GameSceneManager : MonoBehaviour
     //暂停按钮与返回键
     public void ShowPauseUI()
     {
+        if (gameState != GameSceneState.Playing)
+        {
+            return;
+        }
         gameState = GameSceneState.Pause;
         Time.timeScale = 0;
         ShowWindow(pauseWindow);

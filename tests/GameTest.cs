@@ -22,7 +22,6 @@ public abstract class GameTest : IDisposable
         LoadingManager.levelIndex = -1;
         GameUIManager.showSceneUI = ShowSceneUI.MainScene;
         GameConfig.IsPathOver = true;
-        PlayerControlConfig.playerInput.Reset();
         host = new Host();
     }
 

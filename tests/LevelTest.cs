@@ -199,7 +199,12 @@ public class LevelTest : GameTest
     public void PauseStopsTimeUntilResumeAndRestartNextAndMenuLoadTheirScenes()
     {
         StartLevel(1);
-        Do("click GameSceneManager/HUD/Pause");
+        Do("contact Landmine", "click GameSceneManager/HUD/Pause");
+        Assert.Equal(GameSceneState.Fail, Game.gameState);
+        Assert.False(Shown("GameSceneManager/PauseWindow"));
+        Do("wait 2.1", "click GameSceneManager/ReliveWindow/Relive");
+        XQPlugins.XQVedio.instance.callback_Success();
+        Do("wait 0.1", "click GameSceneManager/HUD/Pause");
         Assert.Equal(GameSceneState.Pause, Game.gameState);
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Shown("GameSceneManager/PauseWindow"));
@@ -208,13 +213,15 @@ public class LevelTest : GameTest
         Assert.Equal(1f, Time.timeScale);
         Assert.False(Shown("GameSceneManager/PauseWindow"));
 
-        Do("back");
+        Do("down 1 900 300 " + Pedal, "move 1 900 200", "down 4 800 400 PlayerControllers(Clone)/MyCarGear", "move 4 800 350", "wait 1", "back");
         Assert.Equal(GameSceneState.Pause, Game.gameState);
         GameSceneManager first = Game;
         Do("click GameSceneManager/PauseWindow/Restart", "wait 0.2");
         Assert.Equal("Level_Test01", Application.loadedLevelName);
         Assert.NotSame(first, Game);
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0f, Speed);
+        Assert.Equal(AutoMaticState.Forword, PlayerControlConfig.playerInput.TargetGear);
 
         Do("contact Bay/center", "wait 1.1", "back");
         Assert.Equal(GameSceneState.Pass, Game.gameState);
