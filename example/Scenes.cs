@@ -78,7 +78,6 @@ public static class Scenes
         SystemInit init = Obj("SystemInit", null).AddComponent<SystemInit>();
         init.DefaultLogo = Obj("DefaultLogo", init.transform);
         init.MISATRALogo = Obj("MISATRALogo", init.transform);
-        init.texture = new Texture2D(64, 64);
     }
 
     static void BuildLoading()

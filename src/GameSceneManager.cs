@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 using XQPlugins;
 
 /// <summary>
-/// 关卡场景管理: pass, fail, relive and pause of one level scene. Buttons call the public On...
-/// methods.
+/// 关卡场景管理
+/// Pass, fail, relive and pause of one level scene. Buttons call the public On... methods.
 /// </summary>
 public class GameSceneManager : MonoBehaviour
 {

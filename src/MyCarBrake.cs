@@ -1,5 +1,6 @@
 /// <summary>
-/// 刹车: full brake while held.
+/// 刹车
+/// Full brake while held.
 /// </summary>
 public class MyCarBrake : MyCarControl
 {

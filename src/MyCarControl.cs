@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// 操控按钮: one finger holds the control from pointer down to pointer up; turned off, it lets go.
+/// 操控按钮
+/// One finger holds the control from pointer down to pointer up; turned off, it lets go.
 /// </summary>
 public abstract class MyCarControl : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
 {

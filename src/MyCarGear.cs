@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 档位: dragging up selects forward, dragging down selects reverse. The gear stays when let go.
+/// 档位
+/// Dragging up selects forward, dragging down selects reverse. The gear stays when let go.
 /// </summary>
 public class MyCarGear : MyCarControl
 {

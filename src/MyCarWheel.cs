@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 方向盘: steer is the horizontal drag from the press point over half the control's width.
+/// 方向盘
+/// Steer is the horizontal drag from the press point over half the control's width.
 /// </summary>
 public class MyCarWheel : MyCarControl
 {

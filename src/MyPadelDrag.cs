@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 油门踏板: throttle is the downward drag from the press point over the control's height.
+/// 油门踏板
+/// Throttle is the downward drag from the press point over the control's height.
 /// </summary>
 public class MyPadelDrag : MyCarControl
 {

@@ -48,6 +48,11 @@ public abstract class GameTest : IDisposable
         return GameObject.Find(path);
     }
 
+    protected static bool Shown(string path)
+    {
+        return Find(path) != null;
+    }
+
     /// <summary>
     /// From the splash to the main screen, then into level n as the level select does.
     /// </summary>
@@ -61,7 +66,6 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         EngineHost.Reset();
-        Time.timeScale = 1;
         if (Directory.Exists(dataPath))
         {
             Directory.Delete(dataPath, true);

@@ -8,11 +8,6 @@ public class LevelRulesTest : GameTest
 {
     static GameSceneManager Game { get { return GameSceneManager.GetInstance(); } }
 
-    static bool Shown(string path)
-    {
-        return Find(path) != null;
-    }
-
     [Fact]
     public void PlayerInputClampsItsInputsAndResetLeavesALightBrakeInForward()
     {

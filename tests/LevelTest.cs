@@ -13,11 +13,6 @@ public class LevelTest : GameTest
     static Transform Car { get { return PlayerInit.GetInstance().PlayerCarTransform; } }
     static float Speed { get { return GameController.Instance.VehicleController.speed; } }
 
-    static bool Shown(string path)
-    {
-        return Find(path) != null;
-    }
-
     static int Count(string name)
     {
         int n = 0;

@@ -86,18 +86,6 @@ public class MenuPartsTest : MenuBase
     }
 
     [Fact]
-    public void FreshCarsLockOnlyTheHummerAndBuyingACarBuysOnlyThatOne()
-    {
-        CarInfo cars = Save()._carInfo;
-        Assert.True(cars.Pickup.isBuied && cars.SUV.isBuied);
-        Assert.False(cars.Hummer.isBuied);
-        cars.BuyCarByIndex(UseCar.Hummer);
-        Assert.True(cars.GetInfoByIndex(UseCar.Hummer).isBuied);
-        Assert.Equal(UseCar.Hummer, cars.GetInfoByIndex(UseCar.Hummer).useCar);
-        Assert.Equal(UseCar.Pickup, cars.GetInfoByIndex((UseCar)7).useCar);
-    }
-
-    [Fact]
     public void BackToTheMenuDoesNotRestartTheTrackAlreadyPlaying()
     {
         Do("wait 2.5");

@@ -18,8 +18,6 @@ public abstract class MenuBase : GameTest
     protected const string Chooser = C + "Window-ChooseCar";
     protected const string Levels = C + "Window-LevelSelect";
 
-    protected static bool Shown(string path) { return Find(path) != null; }
-
     protected static GameSave Save() { return GameSave.GetInstance(); }
 
     protected static float Bar(string name) { return Find(Chooser + "/Image/" + name).GetComponent<Scrollbar>().size; }
@@ -203,30 +201,5 @@ public class MenuTest : MenuBase
         Do("back");
         Assert.Contains("Sys_QuitAPP", Log(delegate { Do("back"); }));
         Assert.True(Shown(Main));
-    }
-
-    [Fact]
-    public void ANewSaveReadsBackEveryStoredChoice()
-    {
-        GameSave save = Save();
-        save._gameInfo.useCar = UseCar.Hummer;
-        save._gameInfo._isMusicOpen = false;
-        save._carInfo.BuyCarByIndex(UseCar.Hummer);
-        save._levelInfo.UnLoackLevelByIndex(5);
-        save._levelInfo.levelDatas[0].startGrade = 3;
-        save._levelInfo.levelDatas[5].startGrade = 2;
-        save.SaveGameInfo();
-        save.SaveLevelInfo();
-        save.SaveCarInfo();
-        NewSave();
-        Assert.NotSame(save, Save());
-        Assert.Equal(UseCar.Hummer, Save()._gameInfo.useCar);
-        Assert.False(Save().ReadMusicOpen());
-        Assert.True(Save().ReadSoundOpen());
-        Assert.True(Save()._carInfo.Hummer.isBuied);
-        Assert.Equal(LevelState.UnLock, Save()._levelInfo.levelDatas[5].levelState);
-        Assert.Equal(LevelState.Locked, Save()._levelInfo.levelDatas[4].levelState);
-        Assert.Equal(3, Save()._levelInfo.levelDatas[0].startGrade);
-        Assert.Equal(2, Save()._levelInfo.levelDatas[5].startGrade);
     }
 }

@@ -53,12 +53,10 @@ public class EasyTouch : MonoBehaviour
         int touchCount = GetTouchCount();
         List<Vector2> down = new List<Vector2>();
         List<int> downIds = new List<int>();
-        List<int> seen = new List<int>();
 
         for (int i = 0; i < Input.touchCount; i++)
         {
             Touch touch = Input.GetTouch(i);
-            seen.Add(touch.fingerId);
             Finger finger;
             if (!fingers.TryGetValue(touch.fingerId, out finger))
             {
@@ -96,15 +94,6 @@ public class EasyTouch : MonoBehaviour
             }
             finger.last = touch.position;
         }
-
-        List<int> gone = new List<int>();
-        foreach (int id in fingers.Keys)
-        {
-            if (!seen.Contains(id))
-                gone.Add(id);
-        }
-        for (int i = 0; i < gone.Count; i++)
-            fingers.Remove(gone[i]);
 
         // Two fingers: the change of their distance is a pinch.
         if (down.Count == 2)

@@ -17,10 +17,6 @@ namespace UnityEngine.Events
         [SerializeField] private bool m_HasArgument;
         [SerializeField] private bool m_BoolArgument;
 
-        public PersistentCall()
-        {
-        }
-
         public PersistentCall(Object target, string methodName, bool hasArgument, bool boolArgument)
         {
             m_Target = target;
@@ -61,25 +57,15 @@ namespace UnityEngine.Events
         [SerializeField] private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
         [NonSerialized] private List<UnityAction> m_Calls = new List<UnityAction>();
 
-        private List<UnityAction> Calls
-        {
-            get
-            {
-                if (m_Calls == null)
-                    m_Calls = new List<UnityAction>();
-                return m_Calls;
-            }
-        }
-
         public void AddListener(UnityAction call)
         {
-            Calls.Add(call);
+            m_Calls.Add(call);
         }
 
         // The inspector's listeners stay.
         public void RemoveAllListeners()
         {
-            Calls.Clear();
+            m_Calls.Clear();
         }
 
         // Stand-in only: an inspector listener.
@@ -99,7 +85,7 @@ namespace UnityEngine.Events
             PersistentCall[] persistent = m_PersistentCalls == null ? new PersistentCall[0] : m_PersistentCalls.ToArray();
             for (int i = 0; i < persistent.Length; i++)
                 persistent[i].Invoke();
-            UnityAction[] calls = Calls.ToArray();
+            UnityAction[] calls = m_Calls.ToArray();
             for (int i = 0; i < calls.Length; i++)
                 calls[i]();
         }

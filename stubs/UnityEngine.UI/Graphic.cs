@@ -14,13 +14,7 @@ namespace UnityEngine.UI
 
         public RectTransform rectTransform
         {
-            get
-            {
-                RectTransform rt = transform as RectTransform;
-                if (rt == null)
-                    rt = GetComponent<RectTransform>();
-                return rt;
-            }
+            get { return transform as RectTransform; }
         }
     }
 

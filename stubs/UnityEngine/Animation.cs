@@ -7,11 +7,6 @@ namespace UnityEngine
     {
         [NonSerialized] private string m_Playing;
 
-        public bool isPlaying
-        {
-            get { return m_Playing != null; }
-        }
-
         public bool Play(string animation)
         {
             m_Playing = animation;

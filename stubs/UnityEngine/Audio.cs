@@ -23,7 +23,6 @@ namespace UnityEngine
         [SerializeField] private bool m_Loop;
         [SerializeField] private bool m_PlayOnAwake = true;
         [NonSerialized] private bool m_Playing;
-        [NonSerialized] private AudioClip m_LastOneShot;
 
         public AudioClip clip
         {
@@ -55,12 +54,6 @@ namespace UnityEngine
             get { return m_Playing; }
         }
 
-        // Stand-in only: the clip last given to PlayOneShot.
-        public AudioClip lastOneShot
-        {
-            get { return m_LastOneShot; }
-        }
-
         public void Play()
         {
             if (m_Clip != null && isActiveAndEnabled)
@@ -79,8 +72,6 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
-            if (clip != null)
-                m_LastOneShot = clip;
         }
 
         void OnEnable()

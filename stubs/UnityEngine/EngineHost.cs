@@ -507,10 +507,6 @@ namespace UnityEngine
             {
                 DestroyGameObject(go);
             }
-            else if (c is Transform)
-            {
-                Debug.LogError("Can't destroy Transform component of '" + c.name + "'. If you want to destroy the game object, please call 'Destroy' on the game object instead.");
-            }
             else if (!ReferenceEquals(c, null))
             {
                 DeactivateComponent(c);

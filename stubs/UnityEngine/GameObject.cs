@@ -191,10 +191,9 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(name))
                 return null;
-            bool rooted = name.StartsWith("/");
-            string[] parts = (rooted ? name.Substring(1) : name).Split('/');
+            string[] parts = name.Split('/');
             GameObject[] roots = Engine.Roots();
-            if (parts.Length > 1 || rooted)
+            if (parts.Length > 1)
             {
                 for (int i = 0; i < roots.Length; i++)
                 {
@@ -202,8 +201,6 @@ namespace UnityEngine
                     if (found != null)
                         return found;
                 }
-                if (rooted)
-                    return null;
             }
             for (int i = 0; i < roots.Length; i++)
             {

@@ -121,8 +121,6 @@ namespace UnityEngine
     // New objects with their field initialisers, then the saved fields.
     internal static class Copier
     {
-        private const int MaxDepth = 10;
-
         internal static Object Instantiate(Object original, Transform parent, Vector3 position, Quaternion rotation, bool hasPose)
         {
             if (original == null)
@@ -315,8 +313,6 @@ namespace UnityEngine
             }
             if (value == null || type.IsValueType || type == typeof(string))
                 return value;
-            if (depth >= MaxDepth)
-                return null;
             object copy = CreateInstance(value.GetType());
             CopyFields(value, copy, map, depth + 1);
             return copy;

@@ -23,7 +23,7 @@ namespace UnityEngine
             return mask;
         }
 
-        // Built-in layers and those of ProjectSettings/TagManager.asset; -1 if unknown.
+        // The layers of ProjectSettings/TagManager.asset; -1 if unknown.
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName))
@@ -42,11 +42,6 @@ namespace UnityEngine
             if (s_Names != null)
                 return s_Names;
             string[] names = new string[32];
-            names[0] = "Default";
-            names[1] = "TransparentFX";
-            names[2] = "Ignore Raycast";
-            names[4] = "Water";
-            names[5] = "UI";
             string path = Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.asset");
             if (File.Exists(path))
             {

@@ -1,8 +1,6 @@
 // Stand-in for the engine's Renderer, MeshRenderer, Material, Texture and Texture2D (UnityEngine).
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 
 namespace UnityEngine
 {
@@ -139,23 +137,8 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        [SerializeField] private int m_Width;
-        [SerializeField] private int m_Height;
-
         protected Texture()
         {
-        }
-
-        public int width
-        {
-            get { return m_Width; }
-            protected set { m_Width = value; }
-        }
-
-        public int height
-        {
-            get { return m_Height; }
-            protected set { m_Height = value; }
         }
     }
 
@@ -165,70 +148,10 @@ namespace UnityEngine
         {
         }
 
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
-
-        // A blank RGBA PNG of the texture's size.
+        // No image data here.
         public byte[] EncodeToPNG()
         {
-            int w = Math.Max(width, 1);
-            int h = Math.Max(height, 1);
-            MemoryStream raw = new MemoryStream();
-            using (ZLibStream z = new ZLibStream(raw, CompressionLevel.Optimal, true))
-            {
-                byte[] row = new byte[1 + w * 4]; // filter byte 0, then pixels
-                for (int y = 0; y < h; y++)
-                    z.Write(row, 0, row.Length);
-            }
-            MemoryStream png = new MemoryStream();
-            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-            byte[] ihdr = new byte[13];
-            PutInt(ihdr, 0, w);
-            PutInt(ihdr, 4, h);
-            ihdr[8] = 8;  // bit depth
-            ihdr[9] = 6;  // RGBA
-            WriteChunk(png, "IHDR", ihdr);
-            WriteChunk(png, "IDAT", raw.ToArray());
-            WriteChunk(png, "IEND", new byte[0]);
-            return png.ToArray();
-        }
-
-        private static void PutInt(byte[] b, int at, int v)
-        {
-            b[at] = (byte)(v >> 24);
-            b[at + 1] = (byte)(v >> 16);
-            b[at + 2] = (byte)(v >> 8);
-            b[at + 3] = (byte)v;
-        }
-
-        private static void WriteChunk(MemoryStream s, string type, byte[] data)
-        {
-            byte[] head = new byte[8];
-            PutInt(head, 0, data.Length);
-            for (int i = 0; i < 4; i++)
-                head[4 + i] = (byte)type[i];
-            s.Write(head, 0, 8);
-            s.Write(data, 0, data.Length);
-            uint crc = 0xFFFFFFFFu;
-            crc = Crc(crc, head, 4, 4);
-            crc = Crc(crc, data, 0, data.Length);
-            byte[] tail = new byte[4];
-            PutInt(tail, 0, (int)(crc ^ 0xFFFFFFFFu));
-            s.Write(tail, 0, 4);
-        }
-
-        private static uint Crc(uint crc, byte[] b, int start, int count)
-        {
-            for (int i = start; i < start + count; i++)
-            {
-                crc ^= b[i];
-                for (int k = 0; k < 8; k++)
-                    crc = (crc & 1) != 0 ? 0xEDB88320u ^ (crc >> 1) : crc >> 1;
-            }
-            return crc;
+            throw new NotSupportedException("Texture2D.EncodeToPNG is not supported by the stand-in");
         }
     }
 }

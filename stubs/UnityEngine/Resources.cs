@@ -1,27 +1,13 @@
 // Stand-in for the engine's Resources (UnityEngine): files under the project's Resources folder copied next to the program.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
 {
     public static class Resources
     {
-        private static Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
-
         // By path without extension; an audio file comes back as an AudioClip; missing gives null.
         public static Object Load(string path)
-        {
-            Object found;
-            if (s_Loaded.TryGetValue(path, out found) && found != null)
-                return found;
-            found = Find(path);
-            if (found != null)
-                s_Loaded[path] = found;
-            return found;
-        }
-
-        private static Object Find(string path)
         {
             string root = Path.Combine(AppContext.BaseDirectory, "Resources");
             string dir = Path.Combine(root, Path.GetDirectoryName(path));

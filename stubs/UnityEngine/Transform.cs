@@ -1,7 +1,6 @@
 // Stand-in for the engine's Transform, RectTransform and Rect (UnityEngine): the object hierarchy and its poses.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -28,14 +27,6 @@ namespace UnityEngine
         {
             if (ReferenceEquals(p, m_Parent))
                 return;
-            for (Transform t = p; !ReferenceEquals(t, null); t = t.m_Parent)
-            {
-                if (ReferenceEquals(t, this))
-                {
-                    Debug.LogError("SetParent: a transform cannot be its own ancestor.");
-                    return;
-                }
-            }
             Vector3 worldPosition = position;
             Quaternion worldRotation = rotation;
             bool was = m_GameObject.activeInHierarchy;
@@ -131,7 +122,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
         }
 
         public Vector3 forward
@@ -188,20 +178,11 @@ namespace UnityEngine
             m_Height = height;
         }
 
-        public float x { get { return m_XMin; } }
-        public float y { get { return m_YMin; } }
-        public float width { get { return m_Width; } }
-        public float height { get { return m_Height; } }
         public float xMin { get { return m_XMin; } }
         public float yMin { get { return m_YMin; } }
         public float xMax { get { return m_XMin + m_Width; } }
         public float yMax { get { return m_YMin + m_Height; } }
         public Vector2 min { get { return new Vector2(xMin, yMin); } }
         public Vector2 max { get { return new Vector2(xMax, yMax); } }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
-        }
     }
 }
