@@ -128,9 +128,9 @@ public class ChoiseCarCamera : MonoBehaviour {
         distanceTemp = distance;
 
         if (drist < distanceTemp) {
-            // Pulls in 0.2 units beyond the nearest hit, so the camera can end up slightly past
-            // the obstacle.
-            distanceTemp = drist + 0.2f;
+            // Pulls in to 0.2 units short of the nearest hit, so the camera stays in front of the
+            // obstacle.
+            distanceTemp = drist - 0.2f;
         }
         dist = distanceTemp;
     }

@@ -174,10 +174,15 @@ public class ObjToByteTest : MonoBehaviour {
     private static T FileStreamTo<T>(FileStream fs)
     {
         var formatter = new XmlSerializer(typeof(T));
-        T type = (T)formatter.Deserialize(fs);
-        fs.Close();
-        fs.Dispose();
-        return type;
+        try
+        {
+            return (T)formatter.Deserialize(fs);
+        }
+        finally
+        {
+            fs.Close();
+            fs.Dispose();
+        }
     }
 
 }

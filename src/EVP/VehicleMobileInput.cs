@@ -77,7 +77,7 @@ namespace EVP
 				}
  
 				// With no throttle, a minimum brake of 0.03 is applied so the car does not roll.
-				if(throttleInput<=0.01f &&brakeInput <0.03f)
+				if(Mathf.Abs(throttleInput)<=0.01f &&brakeInput <0.03f)
 				{
 					brakeInput = 0.03f;
 				}
