@@ -145,7 +145,7 @@ public class ChoiseCarCamera : MonoBehaviour {
         rpo -= distMaxLimit * dirTemp;
 
         Debug.DrawLine(target.position, rpo, Color.blue);
-        if (Physics.Linecast(target.position, rpo, out hit, (int)isIgnoreColliders)) {
+        if (Physics.Linecast(target.position, rpo, out hit, isIgnoreColliders)) {
             d1 = Vector3.Distance(target.position, hit.point);
         } else {
             // With no hit, the current wanted distance is returned, so it never drives the minimum

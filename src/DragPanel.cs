@@ -41,8 +41,7 @@ public class DragPanel : MonoBehaviour, IPointerDownHandler,IPointerUpHandler ,I
             // The factor is deltaTime*10, so at 60 fps each frame covers about 1/6 of the
             // remaining gap (10/60). The motion therefore eases out rather than moving at a
             // constant speed.
-            Vector3 tempPos = Vector3.Lerp(panelRectTransform.localPosition,wantOriginalPosition,Time.deltaTime * 10);
-            panelRectTransform.localPosition = tempPos;
+            panelRectTransform.localPosition = Vector3.Lerp(panelRectTransform.localPosition,wantOriginalPosition,Time.deltaTime * 10);
         }
     }
     public void OnDrag(PointerEventData eventData)
@@ -61,7 +60,7 @@ public class DragPanel : MonoBehaviour, IPointerDownHandler,IPointerUpHandler ,I
         {
             // The offset is measured from the press point, not from the last event. The target is
             // the press-time position plus the total finger travel.
-            Vector3 differVec =(Vector3)(localPointerPosition -  originalLocalPointerPosition);
+            Vector3 differVec = localPointerPosition -  originalLocalPointerPosition;
             Vector3 pos;
             if(dragDirection == DragScreenDirection.Horizontal)
             {

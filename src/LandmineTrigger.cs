@@ -45,7 +45,7 @@ public class LandmineTrigger : MonoBehaviour
             }
             else
             {
-                GameObject obj = Instantiate(Effect, transform.position, transform.rotation) as GameObject;
+                GameObject obj = Instantiate(Effect, transform.position, transform.rotation);
                 Destroy(obj, 3);
             }
         }

@@ -115,8 +115,7 @@ public class MusicControl : MonoBehaviour {
     //通过音乐路径获取音频资源，用于赋值给枚举
     private AudioClip getAudioClip(string path)
     {
-        AudioClip audio = null;
-        audio = Resources.Load(path) as AudioClip;
+        AudioClip audio = Resources.Load(path) as AudioClip;
         if (audio == null)
         {
             Debug.LogError("！！！！！！！！！！！！！！音效位置：" + path + "错误");

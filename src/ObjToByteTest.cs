@@ -70,8 +70,7 @@ public class ObjToByteTest : MonoBehaviour {
     public static string UTF8ByteArrayToString(byte[] mbyte)
     {
         System.Text.UTF8Encoding utf8 = new System.Text.UTF8Encoding();
-        string str = utf8.GetString(mbyte);
-        return str;
+        return utf8.GetString(mbyte);
     }
     /// <summary>    
     /// string转换为UTF8byte    
@@ -81,8 +80,7 @@ public class ObjToByteTest : MonoBehaviour {
     public static byte[] StringToUTF8ByteArray(string pXmlString)
     {
         System.Text.UTF8Encoding utf8 = new System.Text.UTF8Encoding();
-        byte[] bytes = utf8.GetBytes(pXmlString);
-        return bytes;
+        return utf8.GetBytes(pXmlString);
     }
 
     /// <summary>  

@@ -7,20 +7,18 @@ public class ScreenAdaptation : MonoBehaviour
     {
         float designWidth = 960.0F;
         float designHeight = 640.0F;
-        float screenWidth = 0F;
-        float screenHeight = 0F;
+        float screenWidth = Screen.width;
+        float screenHeight = Screen.height;
         float logWidth = 0F;
-        screenWidth = Screen.width;
-        screenHeight = Screen.height;
-        float designTmp = (float)(designWidth / designHeight);
-        float screenTmp = (float)(screenWidth / screenHeight);
+        float designTmp = designWidth / designHeight;
+        float screenTmp = screenWidth / screenHeight;
 
         // A screen narrower than 3:2 matches width (0); otherwise it matches height (1). Example:
         // 4:3 is 1.33, which is below 1.5, so it matches width. 16:9 is 1.78, so it matches
         // height.
         if (screenTmp < designTmp)
         {
-            logWidth = (float)(designTmp / screenTmp);
+            logWidth = designTmp / screenTmp;
         }
         CanvasScaler p_canvasScaler = transform.GetComponent<CanvasScaler>();
         // logWidth only serves as a flag for which branch was taken.

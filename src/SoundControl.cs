@@ -50,10 +50,9 @@ public class SoundControl : MonoBehaviour
         }
         if (_AudioClips[(int)_audio] == null)
         {
-            AudioClip audio = null;
             // The asset path is the enum member name, so renaming a member means renaming its file
             // under Resources.
-            audio = getAudioClip("Audio/Sound/" + _audio.ToString());
+            AudioClip audio = getAudioClip("Audio/Sound/" + _audio.ToString());
              if (audio == null)
              {
                  Debug.Log("！！！！！！！！！！！！！！没有枚举" + _audio + "的音效");
@@ -65,8 +64,7 @@ public class SoundControl : MonoBehaviour
     //通过音效路径获取音效，用于赋值给枚举的资源
     private AudioClip getAudioClip(string path)
     {
-        AudioClip audio = null;
-        audio = Resources.Load(path) as AudioClip;
+        AudioClip audio = Resources.Load(path) as AudioClip;
         if (audio == null)
         {
             Debug.LogError("！！！！！！！！！！！！！！音效位置：" + path + "错误");

@@ -40,7 +40,7 @@ public class StoneManager : MonoBehaviour {
     private void CreateStone() {
         Transform createPos = GetRandomPos();
 
-        GameObject stone = Instantiate(this.StonePrefab.gameObject, createPos.position, createPos.rotation) as GameObject;
+        GameObject stone = Instantiate(this.StonePrefab.gameObject, createPos.position, createPos.rotation);
 
         // Float Range includes both ends, so with the defaults each rock lives between 7 and 11
         // seconds.
@@ -50,14 +50,10 @@ public class StoneManager : MonoBehaviour {
     }
 
     private Transform GetRandomPos() {
-        Transform createPos = null;
-
         // Integer Range excludes the upper bound, so every child index can be picked and none past
         // the end.
-        int count = UnityEngine.Random.Range(0, stoneCreatePos.Length);
+        int index = UnityEngine.Random.Range(0, stoneCreatePos.Length);
 
-        createPos = stoneCreatePos[count];
-
-        return createPos;
+        return stoneCreatePos[index];
     }
 }

@@ -20,8 +20,7 @@ public class SystemInit : MonoBehaviour {
                 Directory.CreateDirectory(folderpath);
             }
             // EncodeToPNG needs the texture to be readable in its import settings.
-            byte[] val = texture.EncodeToPNG();
-            File.WriteAllBytes(filespath, val);
+            File.WriteAllBytes(filespath, texture.EncodeToPNG());
         }
     }
 
