@@ -148,15 +148,15 @@ public class LevelPanel : MonoBehaviour {
             LevelData[] tempLevelDatas;
             // Levels are cut into runs of 8, matching pageMaxCount. With 16 levels, page 0 gets
             // 0–7 and page 1 gets 8–15. With 19 levels, a third page would get 3.
-            if(levelDatas.Length - i * 8 >= 8)
+            if(levelDatas.Length - i * LevelInfo.pageMaxCount >= LevelInfo.pageMaxCount)
             {
-                tempLevelDatas = new LevelData[8];
-                System.Array.Copy(levelDatas,i * 8,tempLevelDatas,0,8);
+                tempLevelDatas = new LevelData[LevelInfo.pageMaxCount];
+                System.Array.Copy(levelDatas,i * LevelInfo.pageMaxCount,tempLevelDatas,0,LevelInfo.pageMaxCount);
             }
             else
             {
-                tempLevelDatas = new LevelData[levelDatas.Length - i * 8];
-                System.Array.Copy(levelDatas,i * 8,tempLevelDatas,0,levelDatas.Length - i * 8);
+                tempLevelDatas = new LevelData[levelDatas.Length - i * LevelInfo.pageMaxCount];
+                System.Array.Copy(levelDatas,i * LevelInfo.pageMaxCount,tempLevelDatas,0,levelDatas.Length - i * LevelInfo.pageMaxCount);
             }
             levelPages[i].Init(_levelSelect,tempLevelDatas);
         }
