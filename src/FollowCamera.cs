@@ -456,36 +456,36 @@ public class FollowCamera : MonoBehaviour
     /// </summary>
     private void RayCastSomeThing()
     {
-        float ray2, ray1;
+        float nearest, ray1;
         Vector3 po = GetComponent<Camera>().ViewportToWorldPoint(new Vector3(0, 0, GetComponent<Camera>().nearClipPlane));
         ray1 = LineHit(po);
 
         po = GetComponent<Camera>().ViewportToWorldPoint(new Vector3(0, 1, GetComponent<Camera>().nearClipPlane));
-        float ray3 = LineHit(po);
+        float ray2 = LineHit(po);
 
         po = GetComponent<Camera>().ViewportToWorldPoint(new Vector3(1, 1, GetComponent<Camera>().nearClipPlane));
-        float ray4 = LineHit(po);
+        float ray3 = LineHit(po);
 
         po = GetComponent<Camera>().ViewportToWorldPoint(new Vector3(1, 0, GetComponent<Camera>().nearClipPlane));
-        float ray5 = LineHit(po);
+        float ray4 = LineHit(po);
 
-        if (ray1 < ray3)
-            ray2 = ray1;
+        if (ray1 < ray2)
+            nearest = ray1;
         else
-            ray2 = ray3;
+            nearest = ray2;
 
-        if (ray4 < ray2)
-            ray2 = ray4;
+        if (ray3 < nearest)
+            nearest = ray3;
 
-        if (ray5 < ray2)
-            ray2 = ray5;
+        if (ray4 < nearest)
+            nearest = ray4;
 
         distance = Mathf.Clamp(distance, distMinLimit, distMaxLimit);
         distanceTemp = Mathf.Lerp(distanceTemp, distance, distDamping * Time.deltaTime);
         // Moving outward the distance eases at distDamping, but it snaps inward at once, stopping
         // 0.02 short of the hit.
-        if (ray2 < distanceTemp)
-            distanceTemp = ray2 - 0.02f;
+        if (nearest < distanceTemp)
+            distanceTemp = nearest - 0.02f;
         dist = distanceTemp;
     }
 

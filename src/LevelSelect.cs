@@ -72,12 +72,12 @@ public class LevelItem : MonoBehaviour {
     private LevelSelect _levelSelect;
     public int levelIndex;
 
-    public void Init(LevelSelect levelSelect,int index,int starCount,LevelState state)
+    public void Init(LevelSelect levelSelect,int levelNumber,int starCount,LevelState state)
     {
         _levelSelect = levelSelect;
-        levelIndex = index;
+        levelIndex = levelNumber;
 
-        unLockedItem.Init(state,index,starCount);
+        unLockedItem.Init(state,levelNumber,starCount);
     }
 
     public void RefreshUI()

@@ -6,7 +6,7 @@ public class LevelUnLock : MonoBehaviour {
     public Image[] starSprite;
     public Image LockSprite;
     public Image ReliveSprite;
-    private int levelIndex;
+    private int m_levelNumber;
 
     private LevelState m_state;
 	private int m_starNumber;
@@ -25,7 +25,7 @@ public class LevelUnLock : MonoBehaviour {
         LockSprite.gameObject.SetActive(false);
         ReliveSprite.gameObject.SetActive(false);
 
-        levelIndex = levelNumber;
+        m_levelNumber = levelNumber;
         levelText.text = string.Empty + levelNumber;
         
         UpdateLevelButton();
@@ -63,7 +63,7 @@ public class LevelUnLock : MonoBehaviour {
         // handlers.
         button.onClick.RemoveAllListeners();
         button.onClick.AddListener(()=>{
-            LevelSelect.LoadLevel(levelIndex);
+            LevelSelect.LoadLevel(m_levelNumber);
         });
     }
 
@@ -81,7 +81,7 @@ public class LevelUnLock : MonoBehaviour {
     private void UnLockLevel()
     {
         // Saves first, then redraws every page from the saved data.
-        GameSave.GetInstance()._levelInfo.UnLoackLevelByIndex(levelIndex-1);
+        GameSave.GetInstance()._levelInfo.UnLoackLevelByIndex(m_levelNumber-1);
         GameSave.GetInstance().SaveLevelInfo();
         LevelSelect.Instance.RefreshUI();
     }
@@ -89,7 +89,7 @@ public class LevelUnLock : MonoBehaviour {
     public void RefreshUI()
     {
         // Rebuilds this button from the current saved state of its level.
-        LevelData levelData = GameSave.GetInstance()._levelInfo.levelDatas[levelIndex-1];
+        LevelData levelData = GameSave.GetInstance()._levelInfo.levelDatas[m_levelNumber-1];
         Init(levelData.levelState,levelData.levelNumber,levelData.startGrade);
     }
 }

@@ -5,14 +5,14 @@ public class MusicChangeButton : MonoBehaviour {
 	public bool isOpen;
 	// Use this for initialization
 	void Start () {
-		Text image = GetComponent<Text> ();
+		Text text = GetComponent<Text> ();
 		
 		// The label is white when the saved music setting equals this button's isOpen, and grey
 		// otherwise.
 		if (GameSave.GetInstance().ReadMusicOpen() == isOpen)
-			image.color = new Color(1, 1, 1, 1);
+			text.color = new Color(1, 1, 1, 1);
 		else
-			image.color = new Color (0.5f,0.5f,0.5f,1);
+			text.color = new Color (0.5f,0.5f,0.5f,1);
 		GetComponent<Button>().onClick.AddListener(OnClick);
 	}
 	
@@ -22,7 +22,7 @@ public class MusicChangeButton : MonoBehaviour {
 	}
 	public void OnClick()
 	{
-		Text image = GetComponent<Text> ();
-		image.color = new Color(1, 1, 1, 1);
+		Text text = GetComponent<Text> ();
+		text.color = new Color(1, 1, 1, 1);
 	}
 }

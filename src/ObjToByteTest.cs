@@ -105,13 +105,13 @@ public class ObjToByteTest : MonoBehaviour {
     /// 把一个类型序列化成byte[]  
     /// </summary>  
     /// <typeparam name="T"></typeparam>  
-    /// <param name="type"></param>  
+    /// <param name="obj"></param>  
     /// <returns></returns>  
-    public static byte[] ToBytes<T>(T type)
+    public static byte[] ToBytes<T>(T obj)
     {
         var formatter = new XmlSerializer(typeof(T));
         var stream = new MemoryStream();
-        formatter.Serialize(stream, type);
+        formatter.Serialize(stream, obj);
         // ToArray returns only the written bytes, not the whole internal buffer.
         return stream.ToArray();
 
@@ -137,12 +137,12 @@ public class ObjToByteTest : MonoBehaviour {
     /// 保存一个类型到本地  
     /// </summary>  
     /// <typeparam name="T"></typeparam>  
-    /// <param name="type"></param>  
-    public static void SaveToLocal<T>(T type, string path)
+    /// <param name="obj"></param>  
+    public static void SaveToLocal<T>(T obj, string path)
     {
         // FileMode.Create overwrites any existing Test.Rec, so only the latest save is kept.
         FileStream fs = new FileStream(path + "Test.Rec", FileMode.Create);
-        fs = ToFileStream<T>(type, fs);
+        fs = ToFileStream<T>(obj, fs);
 
         fs.Close();
         fs.Dispose();
@@ -161,11 +161,11 @@ public class ObjToByteTest : MonoBehaviour {
         return FileStreamTo<T>(fs);
     }
 
-    private static FileStream ToFileStream<T>(T type, FileStream fs)
+    private static FileStream ToFileStream<T>(T obj, FileStream fs)
     {
         var formatter = new XmlSerializer(typeof(T));
         //序列化对象，并将结果写入文件流。  
-        formatter.Serialize(fs, type);
+        formatter.Serialize(fs, obj);
         return fs;
     }
 

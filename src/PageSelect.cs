@@ -7,9 +7,9 @@ public class PageSelect : MonoBehaviour {
 
     public PageButton[] pageButtons;
 
-    public void Init(LevelSelect le,int pageCount)
+    public void Init(LevelSelect levelSelect,int pageCount)
     {
-        levelSelect = le;
+        this.levelSelect = levelSelect;
         // Buttons are created and initialised only when the inspector array is shorter than
         // pageCount. Element 0 is the clone template.
         if(pageButtons.Length < pageCount)

@@ -22,14 +22,10 @@ public class VehicleInit : MonoBehaviour
     private Transform PlayerControllerTran;
     #region 初始化车辆的摄像机与操纵器
 
-    /// <summary>
-    /// Despite the parameter names, these are the instances PlayerInit has already created, not
-    /// prefabs.
-    /// </summary>
-    public void InitVehicle(Transform FollowCameraPrefab,Transform PlayerControllerPrefab)
+    public void InitVehicle(Transform followCamera,Transform playerController)
     {
-        FollowCameraTran = FollowCameraPrefab;
-        PlayerControllerTran = PlayerControllerPrefab;
+        FollowCameraTran = followCamera;
+        PlayerControllerTran = playerController;
         StartInit();
     }
      
